@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PolyPlaneClip : MonoBehaviour {
+	
+	// Setting Parameter.
+	public GameObject Front;
+	public GameObject Back;
+	
+}

@@ -1,0 +1,58 @@
+using UnityEngine;
+
+public class MotionTurn : MonoBehaviour {
+
+	//回転演出用
+
+	public float useTime = 0.5f;
+	private float rotAngle = 360f;
+
+	public bool flag;
+	private Vector3 myRotate;
+	
+	public float Timer;
+	private float myZ;
+	private bool end;
+	public bool checker;
+	
+	
+	
+	// Use this for initialization
+	void Awake () {
+		
+		myRotate = new Vector3(gameObject.transform.rotation.eulerAngles.x,gameObject.transform.rotation.eulerAngles.y,gameObject.transform.rotation.eulerAngles.z);
+		
+	}
+	
+	public void setLaunch(){
+		flag = true;
+		this.Timer = 0;
+		this.end = false;
+		this.checker = false;
+		gameObject.transform.rotation = Quaternion.Euler(myRotate.x, myRotate.y,myRotate.z);
+	}
+	
+	public bool getEnd(){
+		return end;
+	}
+	
+	public void updateMotion(){
+		if (flag == true) {
+			Timer += Time.deltaTime;
+			float per = Timer/useTime;
+			myZ = (rotAngle*per);
+			
+			gameObject.transform.rotation = Quaternion.Euler(myRotate.x, myZ+myRotate.y, myRotate.z);
+
+			if(Timer >= useTime){
+				myZ=0;
+				this.Timer = 0;
+				flag = false;
+				end = true;
+				gameObject.transform.rotation = Quaternion.Euler(myRotate.x, myRotate.y,myRotate.z);
+
+			}
+		}
+		
+	}
+}

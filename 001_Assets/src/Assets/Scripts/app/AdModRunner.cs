@@ -1,0 +1,15 @@
+using UnityEngine;
+
+
+public class AdModRunner : MonoBehaviour {
+	
+	public AdModRunner(){
+	}
+
+	void Start () {
+	}
+	
+	void Update () {
+	
+	}
+}

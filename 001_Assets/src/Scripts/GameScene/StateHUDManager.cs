@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class StateHUDManager : MonoBehaviour {
+	//表示CharacterのログをもとにHUDのテキストやテクスチャを更新する
+	
+	[SerializeField]
+	public GameObject BoxCharacter;
+
+	[SerializeField]
+	public GameObject HpViewer;
+	
+	[SerializeField]
+	public GameObject SpViewer;
+
+	[SerializeField]
+	public GameObject HpMaxViewer;
+	
+	[SerializeField]
+	public GameObject SpMaxViewer;
+	
+	//キャラクターテクスチャ更新関数
+	public void updateCharaTex( CharacterAccesser Accesser ){
+		DatabaseCharacter DbChara = GameObject.FindGameObjectWithTag("DbChara").GetComponent<DatabaseCharacter>();
+		BoxCharacter.guiTexture.texture = DbChara.getTexStand(Accesser.getCode());
+	}
+
+	//ステート更新
+	public void updateSP( CharacterAccesser acs ){
+		GUINumberViewer num = SpViewer.GetComponent<GUINumberViewer>();
+		GUINumberViewer numM= SpMaxViewer.GetComponent<GUINumberViewer>();
+		num.updateNumber(acs.getSP());
+		numM.updateNumber(acs.getSpMax());
+	}
+	public void updateHP( CharacterAccesser acs ){
+		GUINumberViewer num = HpViewer.GetComponent<GUINumberViewer>();
+		GUINumberViewer numM= HpMaxViewer.GetComponent<GUINumberViewer>();
+		num.updateNumber(acs.getHP());
+		numM.updateNumber(acs.getHpMax());
+	}
+}

@@ -1,0 +1,77 @@
+using UnityEngine;
+
+public class SlotLvHUDManager : MonoBehaviour {
+
+	public GameObject Manager;
+	
+	public GameObject PlateIconBase;
+	public GameObject PlateAreaBoard;
+	
+	public Texture OverFlag;
+	
+	public Texture OverPlayer;
+	
+	
+	private GameObject[] InstancePlateIcon;
+
+	void Start () {
+		CreateIconPlate();
+		PlateAreaBoard.SetActiveRecursively(false);
+	}
+	
+	private void CreateIconPlate(){
+		StageDataTemplate STAGE = GameObject.FindGameObjectWithTag("StageData").GetComponent<StageDataTemplate>();
+	
+		InstancePlateIcon = new GameObject[STAGE.getReelLevelLength()];
+		float setBoardX = PlateAreaBoard.transform.localScale.x;
+		float setDistance = setBoardX / (InstancePlateIcon.Length+1.0f);
+		for(int i = 0; i < InstancePlateIcon.Length;i++){
+			InstancePlateIcon[i] = (GameObject)Instantiate(PlateIconBase);
+			GameObjectManager Settings = InstancePlateIcon[i].GetComponent<GameObjectManager>();
+	
+			Settings.getGameObectFromName("PlateTexture").guiTexture.texture = STAGE.StagePlateIcon;
+			
+			InstancePlateIcon[i].transform.parent = PlateAreaBoard.transform.parent;
+	
+			float SetX = PlateAreaBoard.transform.position.x - (PlateAreaBoard.transform.localScale.x/2) + setDistance + (setDistance*i);
+			float SetY = PlateAreaBoard.transform.position.y;
+			float SetZ = PlateAreaBoard.transform.position.z + (i*2);
+			Settings.getGameObectFromName("OverTexture").transform.position = new Vector3(SetX,SetY,SetZ);
+			Settings.getGameObectFromName("PlateTexture").transform.position = new Vector3(SetX,SetY,SetZ-1);
+			if(i == 0){
+				Settings.getGameObectFromName("OverTexture").guiTexture.texture = OverPlayer;
+				}else{
+					Settings.getGameObectFromName("OverTexture").guiTexture.texture = null;
+					}
+			}
+		}
+	
+	public void ShowGameObject(){
+		gameObject.SetActiveRecursively(true);
+		PlateAreaBoard.SetActiveRecursively(false);
+		}
+	public void HideGameObject(){
+		gameObject.SetActiveRecursively(false);
+		}
+	public void updateHUD(int getSlotLv){
+		if(gameObject.active){
+			for(int i = 0; i < InstancePlateIcon.Length;i++){
+				int GetInt = getSlotLv - 1;
+				GameObjectManager OverTex = InstancePlateIcon[i].GetComponent<GameObjectManager>();
+				if(i == GetInt){
+					OverTex.getGameObectFromName("OverTexture").guiTexture.texture = OverPlayer;
+					}else{
+						OverTex.getGameObectFromName("OverTexture").guiTexture.texture = null;
+						}
+				}
+			}
+		}
+	public void setAllFlagHUD(){
+			if(gameObject.active){
+			for(int i = 0; i < InstancePlateIcon.Length;i++){
+				GameObjectManager OverTex = InstancePlateIcon[i].GetComponent<GameObjectManager>();
+				OverTex.getGameObectFromName("OverTexture").guiTexture.texture = OverFlag;
+					}
+		}
+	}
+}
