@@ -5,6 +5,7 @@ public class TabViewManager : MonoBehaviour {
     private const int BUTTON_KIND_ITEM = 2;
     private const int BUTTON_KIND_SLOT = 3;
     private const int BUTTON_KIND_OPTION = 4;
+    public enum TabState { Skill = 1, Item = 2, Slot = 3, Option = 4 }
 
     private void Awake() {
         FeedPaper.SetActiveRecursively( true );

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataPerser;
 
 /// <summary>
 /// ロビーで待機中のハンドラ

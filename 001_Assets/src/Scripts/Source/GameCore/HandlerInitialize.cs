@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataPerser;
 
 /// <summary>
 /// ゲームスタート前に初期化を行うハンドラ
