@@ -4,7 +4,7 @@ using System.Globalization;
 using UnityEngine;
 
 /// <summary>
-/// 起動: SceneInitialize から始め、標準入力のコマンド (click/tap/key/wait/look/quit) でフレームを進める
+/// 起動: SceneInitialize から始め、標準入力のコマンド (click/tap/key/wait/look/load/quit) でフレームを進める
 /// </summary>
 public static class Program
 {
@@ -35,6 +35,7 @@ public static class Program
 			case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); Frames(1); break;
 			case "wait": Frames(words.Length > 1 ? int.Parse(words[1]) : 1); break;
 			case "look": Look(); break;
+			case "load": Application.LoadLevel(words[1]); Frames(1); break;	// シーンを直接読む (テスト用): LoadLevel して 1 フレーム
 			case "quit": return 0;
 			default: Console.WriteLine("unknown command: " + words[0]); break;
 			}

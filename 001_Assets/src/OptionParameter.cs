@@ -6,6 +6,11 @@ public class OptionParameter : MonoBehaviour
 	
 	private int			SpeedLv = 2;
 	
+	void Awake() {
+		SaveDataShip save = GameObject.FindGameObjectWithTag("SaveData").GetComponent<SaveDataShip>();
+		setSpeedLv(save.getOptionSpeed()); SoundEffect = save.getOptionPlaySE(); SoundBGM = save.getOptionPlayBGM();
+	}
+	
 	//戦闘行動の待ち時間
 	private float[]		BattleActivateTime = {
 				3.0f,1.0f,0.6f,
