@@ -72,20 +72,20 @@ public static partial class StageScene
 		m.Manager = tabView;
 		for (int i = 0; i < 3; i++) {
 			string n = (i + 1).ToString();
-			float x = 0.18f + 0.32f * i;
+			float x = 0.17f + 0.33f * i;
 			GameObject hud = Kit.Obj("SkillHUD" + n, go);
-			hud.AddComponent<SkillHUDManager>().SkillIcon = Kit.Button("SkillIcon" + n, hud, x + 0.08f, 0.28f, 0.1f, 0.07f);
+			hud.AddComponent<SkillHUDManager>().SkillIcon = Kit.Button("SkillIcon" + n, hud, x + 0.08f, 0.17f, 0.1f, 0.07f);
 			StateHUDManager state = hud.AddComponent<StateHUDManager>();
-			state.BoxCharacter = Kit.Gui("BoxCharacter" + n, hud, x - 0.05f, 0.28f, 0.12f, 0.1f);
-			state.HpViewer = Kit.Number("HpViewer" + n, hud, x - 0.08f, 0.2f).gameObject;
-			state.HpMaxViewer = Kit.Number("HpMaxViewer" + n, hud, x + 0.04f, 0.2f).gameObject;
-			state.SpViewer = Kit.Number("SpViewer" + n, hud, x - 0.08f, 0.16f).gameObject;
-			state.SpMaxViewer = Kit.Number("SpMaxViewer" + n, hud, x + 0.04f, 0.16f).gameObject;
+			state.BoxCharacter = Kit.Gui("BoxCharacter" + n, hud, x - 0.06f, 0.17f, 0.1f, 0.08f);
+			state.HpViewer = Kit.Number("HpViewer" + n, hud, x - 0.1f, 0.12f).gameObject;
+			state.HpMaxViewer = Kit.Number("HpMaxViewer" + n, hud, x + 0.02f, 0.12f).gameObject;
+			state.SpViewer = Kit.Number("SpViewer" + n, hud, x - 0.1f, 0.09f).gameObject;
+			state.SpMaxViewer = Kit.Number("SpMaxViewer" + n, hud, x + 0.02f, 0.09f).gameObject;
 			m.SkillHUD[i] = hud;
 		}
-		m.SkillSampleIcon = Kit.Gui("SkillSampleIcon", go, 0.08f, 0.08f, 0.1f, 0.07f);
-		m.SkillText = Kit.Text("SkillText", go, 0.16f, 0.12f);
-		m.SkillOkButton = Kit.Button("SkillOkButton", go, 0.86f, 0.05f, 0.2f, 0.06f);
+		m.SkillSampleIcon = Kit.Gui("SkillSampleIcon", go, 0.07f, 0.04f, 0.08f, 0.05f);
+		m.SkillText = Kit.Text("SkillText", go, 0.14f, 0.06f);
+		m.SkillOkButton = Kit.Button("SkillOkButton", go, 0.87f, 0.035f, 0.2f, 0.05f);
 	}
 
 	/// <summary>アイテムタブ: ItemIcon1..4、ItemSample、ItemInfo、ItemOkButton</summary>
@@ -93,11 +93,11 @@ public static partial class StageScene
 	{
 		StyleItemHUDManager m = go.AddComponent<StyleItemHUDManager>();
 		for (int i = 0; i < 4; i++) {
-			m.ItemIcon[i] = Kit.Button("ItemIcon" + (i + 1), go, 0.14f + 0.24f * i, 0.26f, 0.14f, 0.09f);
+			m.ItemIcon[i] = Kit.Button("ItemIcon" + (i + 1), go, 0.14f + 0.24f * i, 0.16f, 0.14f, 0.08f);
 		}
-		m.ItemSample = Kit.Gui("ItemSample", go, 0.08f, 0.08f, 0.1f, 0.07f);
-		m.ItemInfo = Kit.Text("ItemInfo", go, 0.16f, 0.12f);
-		m.ItemOkButton = Kit.Button("ItemOkButton", go, 0.86f, 0.05f, 0.2f, 0.06f);
+		m.ItemSample = Kit.Gui("ItemSample", go, 0.07f, 0.04f, 0.08f, 0.05f);
+		m.ItemInfo = Kit.Text("ItemInfo", go, 0.14f, 0.06f);
+		m.ItemOkButton = Kit.Button("ItemOkButton", go, 0.87f, 0.035f, 0.2f, 0.05f);
 	}
 
 	/// <summary>処理の子オブジェクトを作り、同じ名前のフィールドに入れる</summary>
