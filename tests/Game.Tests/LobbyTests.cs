@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>ロビーでのスキルとアイテムの使用 (スキルタブ、アイテムタブ)</summary>
@@ -22,6 +23,14 @@ public class LobbyTests
 		return output.Substring(i + marker.Length);
 	}
 
+	/// <summary>look に映る数字表示 name の桁 (複製) を並べた数</summary>
+	static string Digits(string look, string name)
+	{
+		string n = "";
+		foreach (Match m in Regex.Matches(look, "texture " + name + "Digit\\(Clone\\): number(\\d)")) n += m.Groups[1].Value;
+		return n;
+	}
+
 	[Fact]
 	public void SkillInTheLobbySpendsSpAndHarvestsGold()
 	{
@@ -36,7 +45,7 @@ public class LobbyTests
 		Assert.Contains("text InfomationText: スキル しゅうかくI", used);
 		Assert.Contains("texture ItemIcon(Clone): item_coin", used);
 		string back = After(used, "GameFlow : WaitLobby");
-		Assert.Contains("texture SpViewer1Digit(Clone): number4", back);	// SP 10 - 6
+		Assert.Equal("4", Digits(back, "SpViewer1"));	// SP 10 - 6
 	}
 
 	[Fact]
@@ -72,7 +81,7 @@ public class LobbyTests
 		Assert.Contains("isCheck : False", again);
 		Assert.Contains("can not lobby skill", again);
 		Assert.DoesNotContain("スキル しゅうかく", again);
-		Assert.Contains("texture SpViewer2Digit(Clone): number4", again);	// 二度目は減らない
+		Assert.Equal("4", Digits(again, "SpViewer2"));	// 二度目は減らない
 		Assert.DoesNotContain("SkillOkButton", again);	// SP 4 < 6
 	}
 
@@ -85,8 +94,8 @@ public class LobbyTests
 			"click TabButtonItem", "click ItemIcon1", "click ItemOkButton", "wait 40",
 			"click TabButtonSkill", "click SkillIcon2", "look");
 		string back = After(After(output, "GameFlow : ItemUseLobby"), "GameFlow : WaitLobby");
-		Assert.Contains("texture SpViewer2Digit(Clone): number7", back);	// 4 + 30% of 10
-		Assert.Contains("texture SpViewer3Digit(Clone): number1", back);
+		Assert.Equal("7", Digits(back, "SpViewer2"));	// 4 + 30% of 10
+		Assert.Equal("10", Digits(back, "SpViewer3"));
 		Assert.Contains("texture SkillOkButton: ", back);
 	}
 
