@@ -108,9 +108,9 @@ public static partial class StageScene
 		s.LV3_REEL_CENTER = new string[] { "suka", "encount", "bigmoney", "magic", "leveldown", "clear" };
 		s.LV3_REEL_RIGHT = new string[] { "encount", "bigmoney", "magic", "suka", "clear" };
 		s.LV1_ENEMY_BOX1 = new string[] { "bandit1" };
-		s.LV1_ENEMY_BOX2 = new string[] { "farmer1" };
-		s.LV2_ENEMY_BOX1 = new string[] { "bandit1", "farmer1" };
-		s.LV3_ENEMY_BOX1 = new string[] { "bandit1", "farmer1", "archer1" };
+		s.LV1_ENEMY_BOX2 = new string[] { "archer1" };
+		s.LV2_ENEMY_BOX1 = new string[] { "bandit1", "archer1" };
+		s.LV3_ENEMY_BOX1 = new string[] { "bandit1", "archer1", "mage1" };
 		s.StagePlateIcon = Kit.Tex("stage_plate");
 		s.IsTalk = true;
 		s.TalkCharacter = Kit.Tex("talk_queen");
@@ -332,10 +332,12 @@ public static partial class StageScene
 		return o;
 	}
 
+	/// <summary>お金などの数字表示: 桁 (BaseObject) は複製が有効で出るプレハブ</summary>
 	static GameObject Viewer(string name, GameObject parent, float x)
 	{
 		GUINumberViewer v = Kit.Number(name, parent, x, 0.95f);
-		v.Between = 0.03f;
+		v.Between = 0.005f;
+		Kit.Prefab(v.BaseObject);	// 桁の複製が見えるように、桁はプレハブ
 		return v.gameObject;
 	}
 

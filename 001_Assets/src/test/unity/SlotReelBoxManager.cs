@@ -28,6 +28,7 @@ public class SlotReelBoxManager : MonoBehaviour {
 			ReelBox[i].transform.position = InitReelPosition[i];
 			ReelBox[i].GetComponent<SlotReelBox>().RecordPosition = InitReelPosition[i];
 			ReelBox[i].GetComponent<SlotReelBox>().SCROLL = i;
+			ReelBox[i].GetComponent<SlotReelBox>().LISTINDEX = i;
 			string setCode = GetComponent<SlotReelList>().getReelListCode(i);
 			ReelBox[i].GetComponent<SlotReelBox>().SetTexture(setCode);
 			}
