@@ -4,7 +4,8 @@ using UnityEngine;
 /// ステージシーン (Stage1..Stage30、物語のステージ Stage22 を除く) の部品。
 /// 他の部品 (バトル、ロビーのスキルとアイテム) の組み立てはここから参照する。
 /// HandlerManager の Battle/SkillUseLobby/ItemUseLobby/GameOver/GameClear/Result と、TabView の StyleBattleHUD/StyleSkillHUD/
-/// StyleItemHUD/StyleResult/StyleRetryHUD/BossPaper は空のオブジェクト (有効) で、フックが中身を足す。
+/// StyleItemHUD/StyleResult/StyleRetryHUD は空のオブジェクト (有効)、BossPaper は空で無効。フックが中身を足す
+/// (バトルの HUD の親は TabView.StyleBattleHUD、看板は StageScene.Signboard で作れる)。
 /// </summary>
 public class StageRefs
 {
@@ -43,6 +44,7 @@ public static partial class SceneRegistry
 
 public static partial class StageScene
 {
+	/// <summary>ステージ一つ: システム、音、トーク、スロット、オーナー、敵、フィールド、パーティー、タブ、FPS、GameManager とハンドラ、それからフック</summary>
 	public static void Build(int stage)
 	{
 		StageRefs r = new StageRefs();

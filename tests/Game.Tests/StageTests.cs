@@ -214,7 +214,7 @@ public class StageTests
 	{
 		PlayerRun run = new PlayerRun();
 		string o = run.Play(Cmds(Lobby, "click TabButtonOption", "click ButtonBGMOnOff", "look", "click ButtonBGMOnOff", "look",
-			"click ButtonSEOnOff", "click ButtonGiveup", "look", "click ButtonGiveupNo", "look", "click ButtonGiveup", "click ButtonGiveupYes", "wait 1"));
+			"click ButtonSEOnOff", "click ButtonGiveup", "look", "click ButtonGiveupNo", "look", "click ButtonGiveup", "click ButtonGiveupYes", "wait 1", "look"));
 		string[] looks = Looks(o);
 		Assert.DoesNotContain("sound FieldPlayer", looks[1]);
 		Assert.Contains("texture ButtonBGMOnOff: option_off", looks[1]);
@@ -223,7 +223,7 @@ public class StageTests
 		Assert.Contains("texture ButtonGiveupYes", looks[3]);
 		Assert.DoesNotContain("ButtonGiveupYes", looks[4]);
 		Assert.Contains("GameFlow : StageEnd", looks[4]);
-		Assert.Contains("StageSelect", looks[4].Substring(looks[4].IndexOf("STAGE END")));
+		Assert.Matches("scene: StageSelect|Level 'StageSelect'", o.Substring(o.IndexOf("STAGE END")));	// StageSelect は別の枝
 		Assert.Equal(0, run.PrefInt("DateOptionSE"));
 		Assert.Equal(1, run.PrefInt("DateOptionBGM"));
 	}
