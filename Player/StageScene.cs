@@ -4,7 +4,8 @@ using UnityEngine;
 /// ステージシーン (Stage1..Stage30、物語のステージ Stage22 を除く) の部品。
 /// 他の部品 (バトル、ロビーのスキルとアイテム) の組み立てはここから参照する。
 /// HandlerManager の Battle/SkillUseLobby/ItemUseLobby/GameOver/GameClear/Result と、TabView の StyleBattleHUD/StyleSkillHUD/
-/// StyleItemHUD/StyleResult/StyleRetryHUD/BossPaper は空のオブジェクト (有効) で、フックが中身を足す。
+/// StyleItemHUD/StyleResult/StyleRetryHUD は空のオブジェクト (有効)、BossPaper は空で無効。フックが中身を足す
+/// (バトルの HUD の親は TabView.StyleBattleHUD、看板は StageScene.Signboard で作れる)。
 /// </summary>
 public class StageRefs
 {
@@ -43,6 +44,7 @@ public static partial class SceneRegistry
 
 public static partial class StageScene
 {
+	/// <summary>ステージ一つ: システム、音、トーク、スロット、オーナー、敵、フィールド、パーティー、タブ、FPS、GameManager とハンドラ、それからフック</summary>
 	public static void Build(int stage)
 	{
 		StageRefs r = new StageRefs();
@@ -108,9 +110,9 @@ public static partial class StageScene
 		s.LV3_REEL_CENTER = new string[] { "suka", "encount", "bigmoney", "magic", "leveldown", "clear" };
 		s.LV3_REEL_RIGHT = new string[] { "encount", "bigmoney", "magic", "suka", "clear" };
 		s.LV1_ENEMY_BOX1 = new string[] { "bandit1" };
-		s.LV1_ENEMY_BOX2 = new string[] { "farmer1" };
-		s.LV2_ENEMY_BOX1 = new string[] { "bandit1", "farmer1" };
-		s.LV3_ENEMY_BOX1 = new string[] { "bandit1", "farmer1", "archer1" };
+		s.LV1_ENEMY_BOX2 = new string[] { "archer1" };
+		s.LV2_ENEMY_BOX1 = new string[] { "bandit1", "archer1" };
+		s.LV3_ENEMY_BOX1 = new string[] { "bandit1", "archer1", "mage1" };
 		s.StagePlateIcon = Kit.Tex("stage_plate");
 		s.IsTalk = true;
 		s.TalkCharacter = Kit.Tex("talk_queen");
@@ -332,10 +334,12 @@ public static partial class StageScene
 		return o;
 	}
 
+	/// <summary>お金などの数字表示: 桁 (BaseObject) は複製が有効で出るプレハブ</summary>
 	static GameObject Viewer(string name, GameObject parent, float x)
 	{
 		GUINumberViewer v = Kit.Number(name, parent, x, 0.95f);
-		v.Between = 0.03f;
+		v.Between = 0.005f;
+		Kit.Prefab(v.BaseObject);	// 桁の複製が見えるように、桁はプレハブ
 		return v.gameObject;
 	}
 
