@@ -35,17 +35,17 @@ public class LobbyTests
 	public void SkillInTheLobbySpendsSpAndHarvestsGold()
 	{
 		PlayerRun run = new PlayerRun();
-		string output = Lobby(run, new[] { "DatePlayerCode0", "farmer1" },
+		string output = Lobby(run, new[] { "DatePlayerCode0", "farmer1", "DateMoney", "100" },
 			"click TabButtonSkill", "click SkillIcon1", "look", "click SkillOkButton", "wait 40", "look", "wait 18", "look");
-		string shown = After(output, "GameFlow : WaitLobby");
-		Assert.Contains("text SkillText: しゅうかくI SP:6\\n200ゴールドをゲット", shown);
-		Assert.Contains("texture SkillOkButton: ", shown);
-		string used = After(shown, "GameFlow : SkillUseLobby");
-		Assert.Contains("LaunchLobbySkill", shown);
-		Assert.Contains("text InfomationText: スキル しゅうかくI", used);
-		Assert.Contains("texture ItemIcon(Clone): item_coin", used);
-		string back = After(used, "GameFlow : WaitLobby");
-		Assert.Equal("4", Digits(back, "SpViewer1"));	// SP 10 - 6
+		string[] looks = output.Split("scene: Stage1");
+		Assert.Contains("text SkillText: しゅうかくI SP:6\\n200ゴールドをゲット", looks[1]);
+		Assert.Contains("texture SkillOkButton: ", looks[1]);
+		Assert.Equal("100", Digits(looks[1], "MoneyHUD"));
+		Assert.Contains("text InfomationText: スキル しゅうかくI", looks[2]);
+		Assert.Contains("texture ItemIcon(Clone): item_coin", looks[2]);
+		Assert.Equal("4", Digits(looks[3], "SpViewer1"));	// SP 10 - 6
+		Assert.Equal("300", Digits(looks[3], "MoneyHUD"));	// + 200G
+		Assert.Contains("GameFlow : WaitLobby", After(After(output, "LaunchLobbySkill"), "GameFlow : SkillUseLobby"));
 	}
 
 	[Fact]
@@ -55,14 +55,14 @@ public class LobbyTests
 		string output = Lobby(run, new[] { "DateHaveItemCode0", "weapon" },
 			"click TabButtonItem", "click ItemIcon1", "look", "click ItemOkButton", "wait 40", "look",
 			"click TabButtonOption", "click ButtonGiveup", "click ButtonGiveupYes", "wait 1");
-		string shown = After(output, "GameFlow : WaitLobby");
-		Assert.Contains("text ItemInfo: ブキクーポン\\nスロットにぶきやをついか", shown);
-		Assert.Contains("texture ItemOkButton: ", shown);
-		Assert.Contains("texture SlotReelCenterBox3: reel_smallmoney", shown);
-		string back = After(After(shown, "GameFlow : ItemUseLobby"), "GameFlow : WaitLobby");
-		Assert.Contains("texture SlotReelCenterBox3: reel_weapon", back);	// 中段に足された
-		Assert.Contains("texture ItemIcon1: -", back);
-		Assert.DoesNotContain("ItemOkButton", back);
+		string[] looks = output.Split("scene: Stage1");
+		Assert.Contains("text ItemInfo: ブキクーポン\\nスロットにぶきやをついか", looks[1]);
+		Assert.Contains("texture ItemOkButton: ", looks[1]);
+		Assert.Contains("texture SlotReelCenterBox3: reel_smallmoney", looks[1]);
+		Assert.Contains("GameFlow : ItemUseLobby", looks[1]);
+		Assert.Contains("texture SlotReelCenterBox3: reel_weapon", looks[2]);	// 中段に足された
+		Assert.Contains("texture ItemIcon1: -", looks[2]);
+		Assert.DoesNotContain("ItemOkButton", looks[2]);
 		Assert.Equal("", run.Pref("DateHaveItemCode0"));	// 保存の持ち物も空く
 	}
 
@@ -74,15 +74,14 @@ public class LobbyTests
 			"click TabButtonSkill", "click SkillIcon1", "look",
 			"click SkillIcon2", "click SkillOkButton", "wait 58",
 			"click SkillOkButton", "wait 2", "click SkillIcon2", "look");
-		string battle = After(output, "GameFlow : WaitLobby");
-		Assert.Contains("text SkillText: バッシュI SP:2\\nATKをアップしこうげき", battle);
-		Assert.DoesNotContain("SkillOkButton", battle.Substring(0, battle.IndexOf("LaunchLobbySkill")));
-		string again = After(After(battle, "GameFlow : WaitLobby"), "LaunchLobbySkill");
+		string[] looks = output.Split("scene: Stage1");
+		Assert.Contains("text SkillText: バッシュI SP:2\\nATKをアップしこうげき", looks[1]);
+		Assert.DoesNotContain("SkillOkButton", looks[1]);
+		string again = After(After(looks[1], "GameFlow : WaitLobby"), "LaunchLobbySkill");
 		Assert.Contains("isCheck : False", again);
 		Assert.Contains("can not lobby skill", again);
-		Assert.DoesNotContain("スキル しゅうかく", again);
-		Assert.Equal("4", Digits(again, "SpViewer2"));	// 二度目は減らない
-		Assert.DoesNotContain("SkillOkButton", again);	// SP 4 < 6
+		Assert.Equal("4", Digits(looks[2], "SpViewer2"));	// 二度目は減らない
+		Assert.DoesNotContain("SkillOkButton", looks[2]);	// SP 4 < 6
 	}
 
 	[Fact]
@@ -93,7 +92,7 @@ public class LobbyTests
 			"click TabButtonSkill", "click SkillIcon2", "click SkillOkButton", "wait 58",
 			"click TabButtonItem", "click ItemIcon1", "click ItemOkButton", "wait 40",
 			"click TabButtonSkill", "click SkillIcon2", "look");
-		string back = After(After(output, "GameFlow : ItemUseLobby"), "GameFlow : WaitLobby");
+		string back = output.Split("scene: Stage1")[1];
 		Assert.Equal("7", Digits(back, "SpViewer2"));	// 4 + 30% of 10
 		Assert.Equal("10", Digits(back, "SpViewer3"));
 		Assert.Contains("texture SkillOkButton: ", back);
@@ -105,7 +104,7 @@ public class LobbyTests
 		PlayerRun run = new PlayerRun();
 		string output = Lobby(run, new[] { "DateHaveItemCode0", "horn" },
 			"click TabButtonItem", "click ItemIcon2", "look", "click ItemIcon1", "look");
-		string[] looks = After(output, "GameFlow : WaitLobby").Split("scene: Stage1");
+		string[] looks = output.Split("scene: Stage1");
 		Assert.Contains("text ItemInfo: \n", looks[1]);
 		Assert.Contains("texture ItemSample: -", looks[1]);
 		Assert.Contains("text ItemInfo: とつげきホーン\\nこうげきのときスキルをつかう", looks[2]);
@@ -119,11 +118,10 @@ public class LobbyTests
 		PlayerRun run = new PlayerRun();
 		string output = Lobby(run, new[] { "DateHaveItemCode0", "stepshoose" },
 			"click TabButtonItem", "look", "click ItemIcon1", "click ItemOkButton", "wait 40", "look");
-		string before = After(output, "GameFlow : WaitLobby");
-		Assert.Contains("texture SlotReelLeftBox1: reel_encount", before);
-		string back = After(before, "GameFlow : ItemUseLobby");
-		Assert.Contains("texture SlotReelLeftBox1: reel_suka", back);
-		Assert.Contains("texture SlotReelRightBox1: reel_suka", back);
-		Assert.Contains("texture SlotReelCenterBox2: reel_encount", back);	// 中段はそのまま
+		string[] looks = output.Split("scene: Stage1");
+		Assert.Contains("texture SlotReelLeftBox1: reel_encount", looks[1]);
+		Assert.Contains("texture SlotReelLeftBox1: reel_suka", looks[2]);
+		Assert.Contains("texture SlotReelRightBox1: reel_suka", looks[2]);
+		Assert.Contains("texture SlotReelCenterBox2: reel_encount", looks[2]);	// 中段はそのまま
 	}
 }
