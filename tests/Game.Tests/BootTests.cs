@@ -41,7 +41,8 @@ public class BootTests
 		run.Play();
 		run.SetPref("DateMoney", "1234");
 		run.SetPref("DatePlayerCode0", "samurai2");
-		run.Play("key Escape");
+		string output = run.Play("tap 160 240", "wait 1", "click TabButtonGatya", "look", "key Escape");
+		Assert.Equal("1234", StageSelectTests.Number(output, "NumMoney"));
 		Assert.Equal(1234, run.PrefInt("DateMoney"));
 		Assert.Equal("samurai2", run.Pref("DatePlayerCode0"));
 	}
