@@ -6,11 +6,17 @@ using UnityEngine;
 /// </summary>
 public static partial class StageScene
 {
-	static partial void BuildBattle(StageRefs r)
+	static partial void BuildBattle(StageRefs r) { StageBattle.Build(r); }
+}
+
+/// <summary>BuildBattle の中身 (ロビーの部品と名前がぶつからないよう別のクラス)</summary>
+public static class StageBattle
+{
+	public static void Build(StageRefs r)
 	{
 		BuildBattleHandlers(r.Handlers.Battle);
-		r.Handlers.GameOver.AddComponent<HandlerGameOver>().GameOverTagGenerator = Signboard("GameOverTagGenerator", r.Handlers.GameOver, "GameOverTag");
-		r.Handlers.GameClear.AddComponent<HandlerGameClear>().GameStartTagGenerator = Signboard("GameClearTagGenerator", r.Handlers.GameClear, "GameClearTag");
+		r.Handlers.GameOver.AddComponent<HandlerGameOver>().GameOverTagGenerator = StageScene.Signboard("GameOverTagGenerator", r.Handlers.GameOver, "signboard_gameover");
+		r.Handlers.GameClear.AddComponent<HandlerGameClear>().GameStartTagGenerator = StageScene.Signboard("GameClearTagGenerator", r.Handlers.GameClear, "signboard_gameclear");
 		HandlerResult result = r.Handlers.Result.AddComponent<HandlerResult>();
 		result.FeedTime = 1f;
 		result.ResultNumReloadTime = 0.3f;
@@ -25,7 +31,6 @@ public static partial class StageScene
 		boss.transform.position = new Vector3(0.5f, 0.9f, 0);
 		boss.transform.localScale = new Vector3(1f, 0.1f, 1);
 		boss.AddComponent<GUITexture>().texture = Kit.Tex("BossPaper");
-		boss.SetActive(false);
 	}
 
 	/// <summary>HandlerBattle と、その下位ハンドラ (Battle の子オブジェクト、フィールド名で)</summary>
@@ -136,23 +141,6 @@ public static partial class StageScene
 		return h.gameObject;
 	}
 
-	/// <summary>看板の演出 (GUIMotionGenerator): MotionBase は落ちて弾んで消えるプレハブ。複製は生成器の親の下に出る</summary>
-	static GameObject Signboard(string name, GameObject parent, string board)
-	{
-		GameObject gen = Kit.Obj(name, parent);
-		GameObject tag = Kit.Gui(board, null, 0.5f, 0.8f, 0.6f, 0.15f);
-		GUIMotionFallAndZerry m = tag.AddComponent<GUIMotionFallAndZerry>();
-		m.MoveDistance = 0.2f;
-		m.MoveTime = 0.3f;
-		m.ZerryXTime = 0.1f;
-		m.ZerryXScale = 0.05f;
-		m.ZerryYTime = 0.1f;
-		m.ZerryYScale = 0.05f;
-		m.AfterViewTime = 1f;
-		gen.AddComponent<GUIMotionGenerator>().MotionBase = Kit.Prefab(tag);
-		return gen;
-	}
-
 	/// <summary>バトル HUD: アイテムアイコン4つと、仲間3人の顔、行動ゲージ、HP/SP</summary>
 	static void BuildBattleHUD(TabViewManager tab)
 	{
@@ -160,17 +148,17 @@ public static partial class StageScene
 		StyleBattleHUDManager m = hud.AddComponent<StyleBattleHUDManager>();
 		m.Manager = tab.gameObject;
 		m.ItemIcon = new GameObject[4];
-		for (int i = 0; i < 4; i++) m.ItemIcon[i] = Kit.Button("ItemIcon" + i, hud, 0.2f + 0.2f * i, 0.14f, 0.15f, 0.08f);
+		for (int i = 0; i < 4; i++) m.ItemIcon[i] = Kit.Button("ItemIcon" + i, hud, 0.2f + 0.2f * i, 0.035f, 0.15f, 0.05f);
 		for (int i = 0; i < 3; i++) {
-			float y = 0.42f - 0.08f * i;
+			float y = 0.2f - 0.055f * i;
 			BattleHUDManager b = Sub<BattleHUDManager>("BattleHUD" + i, hud);
 			m.BattleHUD[i] = b.gameObject;
-			b.BoxCharacter = Kit.Gui("BoxCharacter" + i, b.gameObject, 0.1f, y, 0.12f, 0.07f);
-			b.ActBar = Kit.Gui("ActBar" + i, b.gameObject, 0.75f, y - 0.02f, 0.4f, 0.015f);
-			b.HpViewer = Kit.Number("HpViewer" + i, b.gameObject, 0.25f, y + 0.015f).gameObject;
-			b.HpMaxViewer = Kit.Number("HpMaxViewer" + i, b.gameObject, 0.4f, y + 0.015f).gameObject;
-			b.SpViewer = Kit.Number("SpViewer" + i, b.gameObject, 0.6f, y + 0.015f).gameObject;
-			b.SpMaxViewer = Kit.Number("SpMaxViewer" + i, b.gameObject, 0.75f, y + 0.015f).gameObject;
+			b.BoxCharacter = Kit.Gui("BoxCharacter" + i, b.gameObject, 0.08f, y, 0.1f, 0.05f);
+			b.ActBar = Kit.Gui("ActBar" + i, b.gameObject, 0.75f, y, 0.4f, 0.02f);
+			b.HpViewer = Kit.Number("HpViewer" + i, b.gameObject, 0.18f, y).gameObject;
+			b.HpMaxViewer = Kit.Number("HpMaxViewer" + i, b.gameObject, 0.3f, y).gameObject;
+			b.SpViewer = Kit.Number("SpViewer" + i, b.gameObject, 0.42f, y).gameObject;
+			b.SpMaxViewer = Kit.Number("SpMaxViewer" + i, b.gameObject, 0.5f, y).gameObject;
 		}
 	}
 
