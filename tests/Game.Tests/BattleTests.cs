@@ -49,15 +49,22 @@ public class BattleTests
 
 	static string LastLook(string output) { return output.Substring(output.LastIndexOf("scene: ")); }
 
+	/// <summary>数字表示 (GUINumberViewer) の桁を左から読む</summary>
+	static string Digits(string look, string viewer)
+	{
+		string head = "texture " + viewer + "Digit(Clone): number";
+		return string.Concat(look.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith(head)).Select(l => l.Substring(head.Length)));
+	}
+
 	[Fact]
 	public void BattleEnemiesDropInBothSidesActAndAWinReturnsToTheField()
 	{
 		PlayerRun run = Save("ninja1 ninja1 ninja1");
 		string output = run.Play(Cmds(Start, Roll(16, 0), Watch(500, 5)));
-		Assert.Contains("CreateEnemyCodeList : bandit1 - farmer1", output);
+		Assert.Contains("CreateEnemyCodeList : bandit1 - archer1", output);
 		Assert.Contains("renderer Front: bandit1_stand", output);
 		Assert.Contains("text InfomationText: スキル あんさつ", output);	// ニンジャのスキル
-		Assert.Contains("renderer Front: farmer1_action", output);	// 敵の番
+		Assert.Contains("renderer Front: archer1_action", output);	// 敵の番
 		Assert.Contains("renderer DamagePlane(Clone): damage", output);
 		Assert.Contains("renderer MissMotion(Clone)", output);
 		Assert.Contains("renderer CriticalMotion(Clone)", output);
@@ -67,6 +74,7 @@ public class BattleTests
 		List<string> flows = Flows(output);
 		Assert.Equal(new[] { "WaitBattle", "ReelEndCheck", "WaitLobby" }, flows.Skip(flows.IndexOf("WaitBattle")));
 		Assert.DoesNotContain("texture ItemIcon0", LastLook(output));	// バトルの HUD は閉じた
+		Assert.Equal("20", Digits(LastLook(output), "MoneyHUD"));	// 10G x 2 体
 		Assert.DoesNotContain("Exception", output);
 	}
 
@@ -157,7 +165,7 @@ public class BattleTests
 	[Fact]
 	public void StageClearResultAddsMoneyRecordsSoulsRaisesTheClearStageAndSaves()
 	{
-		// サムライLv5 の三人: バンディットとファーマーに勝ち、しんげき二回、クリア、ボスに勝つ
+		// サムライLv5 の三人: バンディットとアーチャーに勝ち、しんげき二回、クリア、ボスに勝つ
 		PlayerRun run = Save("samurai5 samurai5 samurai5", "DateMoney", "100");
 		string output = run.Play(Cmds(Start, Roll(16, 400), Roll(3), Roll(8), Roll(5), new[] { "wait 400", "look", "click NextButton", "wait 10", "look", "wait 40", "click OkButton", "wait 40", "look" }));
 		string[] looks = output.Split(new[] { "scene: " }, StringSplitOptions.None);
@@ -176,7 +184,7 @@ public class BattleTests
 		Assert.Contains("GameFlow : StageEnd", output);
 		Assert.Equal(220, run.PrefInt("DateMoney"));	// 100 + 10x2 (バトル) + 10 (ボス) + 90
 		Assert.Equal("bandit1", run.Pref("DateGatyaCodeList0"));
-		Assert.Equal("farmer1", run.Pref("DateGatyaCodeList1"));
+		Assert.Equal("archer1", run.Pref("DateGatyaCodeList1"));
 		Assert.Equal("bandithead", run.Pref("DateGatyaCodeList2"));
 		Assert.Equal(1, run.PrefInt("DateClearStage"));
 		Assert.DoesNotContain("Exception", output);
