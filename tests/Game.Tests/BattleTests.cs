@@ -142,7 +142,7 @@ public class BattleTests
 		Assert.Contains("texture YesButton: YesButton", over);
 		Assert.Contains("texture NoButton: NoButton", over);
 		Assert.Contains("GameFlow : StageEnd", over);
-		Assert.Contains("STAGE END", over);
+		Assert.Contains("scene: StageSelect", LastLook(output));
 		Assert.Equal(4, run.PrefInt("DateChicket"));	// ガチャチケット 3 + 1 を保存した
 	}
 
@@ -181,7 +181,7 @@ public class BattleTests
 		Assert.Contains("texture OkButton", looks[2]);
 		Assert.Contains("texture CharaIconBase(Clone): bandit1_stand", looks[2]);
 		Assert.Contains("texture CharaIconBase(Clone): bandithead_stand", looks[2]);
-		Assert.Contains("GameFlow : StageEnd", output);
+		Assert.StartsWith("StageSelect", looks[3]);
 		Assert.Equal(220, run.PrefInt("DateMoney"));	// 100 + 10x2 (バトル) + 10 (ボス) + 90
 		Assert.Equal("bandit1", run.Pref("DateGatyaCodeList0"));
 		Assert.Equal("archer1", run.Pref("DateGatyaCodeList1"));
@@ -194,8 +194,8 @@ public class BattleTests
 	public void ClearingStage29LoadsTheEndingAndKeepsTheClearStageAt28()
 	{
 		PlayerRun run = Save("samurai5 samurai5 samurai5", "DatePlayStage", "29", "DateClearStage", "28");
-		string output = run.Play(Cmds(new[] { "load Stage29" }, Start.Skip(1).ToArray(), ToClear, new[] { "wait 550", "click NextButton", "wait 50", "click OkButton", "wait 40" }));
-		Assert.Contains("'Ending'", output);
+		string output = run.Play(Cmds(new[] { "load Stage29" }, Start.Skip(1).ToArray(), ToClear, new[] { "wait 550", "click NextButton", "wait 50", "click OkButton", "wait 40", "look" }));
+		Assert.Matches("scene: Ending|Level 'Ending'", output);	// Ending は別の枝
 		Assert.Equal(28, run.PrefInt("DateClearStage"));
 		Assert.Equal("bandithead", run.Pref("DateGatyaCodeList0"));
 	}
