@@ -195,7 +195,7 @@ public class BattleTests
 	{
 		PlayerRun run = Save("samurai5 samurai5 samurai5", "DatePlayStage", "29", "DateClearStage", "28");
 		string output = run.Play(Cmds(new[] { "load Stage29" }, Start.Skip(1).ToArray(), ToClear, new[] { "wait 550", "click NextButton", "wait 50", "click OkButton", "wait 40", "look" }));
-		Assert.Matches("scene: Ending|Level 'Ending'", output);	// Ending は別の枝
+		Assert.Contains("scene: Ending", output);
 		Assert.Equal(28, run.PrefInt("DateClearStage"));
 		Assert.Equal("bandithead", run.Pref("DateGatyaCodeList0"));
 	}

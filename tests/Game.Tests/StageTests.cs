@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 /// <summary>
@@ -41,9 +40,6 @@ public class StageTests
 		string head = "  texture " + viewer + "Digit(Clone): number";
 		return string.Concat(look.Split('\n').Where(l => l.StartsWith(head)).Select(l => l.Substring(head.Length).Trim()));
 	}
-
-	/// <summary>バトルのフック (別の枝) が入っているか: HandlerBattle などが付くまで WaitBattle/GameClear の先へ進めない</summary>
-	static bool BattleBuilt { get { return typeof(StageScene).GetMethod("BuildBattle", BindingFlags.NonPublic | BindingFlags.Static) != null; } }
 
 	[Fact]
 	public void IntroRunsTheFlowsWithTheSavedPartyMoneyAndTickets()
@@ -108,7 +104,7 @@ public class StageTests
 		string o = new PlayerRun().Play(Cmds(Lobby, Spin(16, 0), Watch(14)));
 		Assert.Contains("text InfomationText: エンカウント！", o);
 		Assert.Matches("CreateEnemyCodeList : (bandit1|archer1) - ", o);
-		if (BattleBuilt) Assert.Contains("GameFlow : WaitBattle", o);
+		Assert.Contains("GameFlow : WaitBattle", o);
 	}
 
 	[Fact]
@@ -223,7 +219,7 @@ public class StageTests
 		Assert.Contains("texture ButtonGiveupYes", looks[3]);
 		Assert.DoesNotContain("ButtonGiveupYes", looks[4]);
 		Assert.Contains("GameFlow : StageEnd", looks[4]);
-		Assert.Matches("scene: StageSelect|Level 'StageSelect'", o.Substring(o.IndexOf("STAGE END")));	// StageSelect は別の枝
+		Assert.Contains("scene: StageSelect", o.Substring(o.IndexOf("STAGE END")));
 		Assert.Equal(0, run.PrefInt("DateOptionSE"));
 		Assert.Equal(1, run.PrefInt("DateOptionBGM"));
 	}
