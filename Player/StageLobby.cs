@@ -65,13 +65,13 @@ public static partial class StageScene
 		ItemReel(h, "ReelByStep").ENCOUNT_STEP = true;
 	}
 
-	/// <summary>スキルタブ: メンバーごとの SkillHUD1..3 (SkillIconN、BoxCharacterN、HP/SP の数字)、SkillSampleIcon、SkillText、SkillOkButton</summary>
+	/// <summary>スキルタブ: メンバーごとの SkillHUD0..2 (SkillIconN、BoxCharacterN、HP/SP の数字)、SkillSampleIcon、SkillText、SkillOkButton</summary>
 	static void BuildSkillHUD(GameObject go, GameObject tabView)
 	{
 		StyleSkillHUDManager m = go.AddComponent<StyleSkillHUDManager>();
 		m.Manager = tabView;
 		for (int i = 0; i < 3; i++) {
-			string n = (i + 1).ToString();
+			string n = i.ToString();
 			float x = 0.17f + 0.33f * i;
 			GameObject hud = Kit.Obj("SkillHUD" + n, go);
 			hud.AddComponent<SkillHUDManager>().SkillIcon = Kit.Button("SkillIcon" + n, hud, x + 0.08f, 0.17f, 0.1f, 0.07f);
@@ -88,12 +88,12 @@ public static partial class StageScene
 		m.SkillOkButton = Kit.Button("SkillOkButton", go, 0.87f, 0.035f, 0.2f, 0.05f);
 	}
 
-	/// <summary>アイテムタブ: ItemIcon1..4、ItemSample、ItemInfo、ItemOkButton</summary>
+	/// <summary>アイテムタブ: ItemIcon0..3、ItemSample、ItemInfo、ItemOkButton</summary>
 	static void BuildItemHUD(GameObject go)
 	{
 		StyleItemHUDManager m = go.AddComponent<StyleItemHUDManager>();
 		for (int i = 0; i < 4; i++) {
-			m.ItemIcon[i] = Kit.Button("ItemIcon" + (i + 1), go, 0.14f + 0.24f * i, 0.16f, 0.14f, 0.08f);
+			m.ItemIcon[i] = Kit.Button("ItemIcon" + i, go, 0.14f + 0.24f * i, 0.16f, 0.14f, 0.08f);
 		}
 		m.ItemSample = Kit.Gui("ItemSample", go, 0.07f, 0.04f, 0.08f, 0.05f);
 		m.ItemInfo = Kit.Text("ItemInfo", go, 0.14f, 0.06f);

@@ -36,14 +36,14 @@ public class LobbyTests
 	{
 		PlayerRun run = new PlayerRun();
 		string output = Lobby(run, new[] { "DatePlayerCode0", "farmer1", "DateMoney", "100" },
-			"click TabButtonSkill", "click SkillIcon1", "look", "click SkillOkButton", "wait 40", "look", "wait 18", "look");
+			"click TabButtonSkill", "click SkillIcon0", "look", "click SkillOkButton", "wait 40", "look", "wait 18", "look");
 		string[] looks = output.Split("scene: Stage1");
 		Assert.Contains("text SkillText: しゅうかくI SP:6\\n200ゴールドをゲット", looks[1]);
 		Assert.Contains("texture SkillOkButton: ", looks[1]);
 		Assert.Equal("100", Digits(looks[1], "MoneyHUD"));
 		Assert.Contains("text InfomationText: スキル しゅうかくI", looks[2]);
 		Assert.Contains("texture ItemIcon(Clone): item_coin", looks[2]);
-		Assert.Equal("4", Digits(looks[3], "SpViewer1"));	// SP 10 - 6
+		Assert.Equal("4", Digits(looks[3], "SpViewer0"));	// SP 10 - 6
 		Assert.Equal("300", Digits(looks[3], "MoneyHUD"));	// + 200G
 		Assert.Contains("GameFlow : WaitLobby", After(After(output, "LaunchLobbySkill"), "GameFlow : SkillUseLobby"));
 	}
@@ -53,7 +53,7 @@ public class LobbyTests
 	{
 		PlayerRun run = new PlayerRun();
 		string output = Lobby(run, new[] { "DateHaveItemCode0", "weapon" },
-			"click TabButtonItem", "click ItemIcon1", "look", "click ItemOkButton", "wait 40", "look",
+			"click TabButtonItem", "click ItemIcon0", "look", "click ItemOkButton", "wait 40", "look",
 			"click TabButtonOption", "click ButtonGiveup", "click ButtonGiveupYes", "wait 1");
 		string[] looks = output.Split("scene: Stage1");
 		Assert.Contains("text ItemInfo: ブキクーポン\\nスロットにぶきやをついか", looks[1]);
@@ -61,7 +61,7 @@ public class LobbyTests
 		Assert.Contains("texture SlotReelCenterBox3: reel_smallmoney", looks[1]);
 		Assert.Contains("GameFlow : ItemUseLobby", looks[1]);
 		Assert.Contains("texture SlotReelCenterBox3: reel_weapon", looks[2]);	// 中段に足された
-		Assert.Contains("texture ItemIcon1: -", looks[2]);
+		Assert.Contains("texture ItemIcon0: -", looks[2]);
 		Assert.DoesNotContain("ItemOkButton", looks[2]);
 		Assert.Equal("", run.Pref("DateHaveItemCode0"));	// 保存の持ち物も空く
 	}
@@ -71,16 +71,16 @@ public class LobbyTests
 	{
 		PlayerRun run = new PlayerRun();	// excuter (bash1)、farmer1、farmer1
 		string output = Lobby(run, new string[0],
-			"click TabButtonSkill", "click SkillIcon1", "look",
-			"click SkillIcon2", "click SkillOkButton", "wait 58",
-			"click SkillOkButton", "wait 2", "click SkillIcon2", "look");
+			"click TabButtonSkill", "click SkillIcon0", "look",
+			"click SkillIcon1", "click SkillOkButton", "wait 58",
+			"click SkillOkButton", "wait 2", "click SkillIcon1", "look");
 		string[] looks = output.Split("scene: Stage1");
 		Assert.Contains("text SkillText: バッシュI SP:2\\nATKをアップしこうげき", looks[1]);
 		Assert.DoesNotContain("SkillOkButton", looks[1]);
 		string again = After(After(looks[1], "GameFlow : WaitLobby"), "LaunchLobbySkill");
 		Assert.Contains("isCheck : False", again);
 		Assert.Contains("can not lobby skill", again);
-		Assert.Equal("4", Digits(looks[2], "SpViewer2"));	// 二度目は減らない
+		Assert.Equal("4", Digits(looks[2], "SpViewer1"));	// 二度目は減らない
 		Assert.DoesNotContain("SkillOkButton", looks[2]);	// SP 4 < 6
 	}
 
@@ -89,12 +89,12 @@ public class LobbyTests
 	{
 		PlayerRun run = new PlayerRun();
 		string output = Lobby(run, new[] { "DateHaveItemCode0", "etel1" },
-			"click TabButtonSkill", "click SkillIcon2", "click SkillOkButton", "wait 58",
-			"click TabButtonItem", "click ItemIcon1", "click ItemOkButton", "wait 40",
-			"click TabButtonSkill", "click SkillIcon2", "look");
+			"click TabButtonSkill", "click SkillIcon1", "click SkillOkButton", "wait 58",
+			"click TabButtonItem", "click ItemIcon0", "click ItemOkButton", "wait 40",
+			"click TabButtonSkill", "click SkillIcon1", "look");
 		string back = output.Split("scene: Stage1")[1];
-		Assert.Equal("7", Digits(back, "SpViewer2"));	// 4 + 30% of 10
-		Assert.Equal("10", Digits(back, "SpViewer3"));
+		Assert.Equal("7", Digits(back, "SpViewer1"));	// 4 + 30% of 10
+		Assert.Equal("10", Digits(back, "SpViewer2"));
 		Assert.Contains("texture SkillOkButton: ", back);
 	}
 
@@ -103,7 +103,7 @@ public class LobbyTests
 	{
 		PlayerRun run = new PlayerRun();
 		string output = Lobby(run, new[] { "DateHaveItemCode0", "horn" },
-			"click TabButtonItem", "click ItemIcon2", "look", "click ItemIcon1", "look");
+			"click TabButtonItem", "click ItemIcon1", "look", "click ItemIcon0", "look");
 		string[] looks = output.Split("scene: Stage1");
 		Assert.Contains("text ItemInfo: \n", looks[1]);
 		Assert.Contains("texture ItemSample: -", looks[1]);
@@ -117,7 +117,7 @@ public class LobbyTests
 	{
 		PlayerRun run = new PlayerRun();
 		string output = Lobby(run, new[] { "DateHaveItemCode0", "stepshoose" },
-			"click TabButtonItem", "look", "click ItemIcon1", "click ItemOkButton", "wait 40", "look");
+			"click TabButtonItem", "look", "click ItemIcon0", "click ItemOkButton", "wait 40", "look");
 		string[] looks = output.Split("scene: Stage1");
 		Assert.Contains("texture SlotReelLeftBox1: reel_encount", looks[1]);
 		Assert.Contains("texture SlotReelLeftBox1: reel_suka", looks[2]);
