@@ -124,4 +124,21 @@ public class LobbyTests
 		Assert.Contains("texture SlotReelRightBox1: reel_suka", looks[2]);
 		Assert.Contains("texture SlotReelCenterBox2: reel_encount", looks[2]);	// 中段はそのまま
 	}
+
+	[Fact]
+	public void AfterABattleTheHerbRevivesAndTheHealSkillHealsTheWeakest()
+	{
+		PlayerRun run = new PlayerRun();
+		string output = Lobby(run, new[] { "DatePlayerCode0", "mage1", "DatePlayerCode1", "mage1", "DatePlayerCode2", "healer5", "DateHaveItemCode0", "rase" },
+			"click ButtonRoll", "wait 16", "click ButtonStop", "wait 1300",	// エンカウント、mage1 がひとり倒れて勝つ
+			"click TabButtonItem", "click ItemIcon0", "look", "click ItemOkButton", "wait 40",
+			"click TabButtonSkill", "look", "click SkillIcon2", "click SkillOkButton", "wait 80", "look");
+		string[] looks = output.Split("scene: Stage1");
+		Assert.Contains("renderer Front: mage1_death", looks[1]);
+		Assert.Contains("text ItemInfo: ふっかつそう\\nきぜつをかいふく", looks[1]);
+		Assert.DoesNotContain("mage1_death", looks[2]);
+		Assert.Equal("18", Digits(looks[2], "HpViewer0"));	// 60 の 30%
+		Assert.Equal("60", Digits(looks[3], "HpViewer0"));	// ヒールV はいちばん減った者をかんぜんかいふく
+		Assert.DoesNotContain("Exception", output);
+	}
 }
