@@ -90,12 +90,12 @@ public static class Kit
 
 	public static AudioClip Clip(string name, float seconds) { return new AudioClip(name, seconds); }
 
-	/// <summary>数字表示 (GUINumberViewer): 桁ごとに BaseObject を複製する</summary>
+	/// <summary>数字表示 (GUINumberViewer): 桁ごとに BaseObject を複製する。桁はプレハブなので複製は有効で出る</summary>
 	public static GUINumberViewer Number(string name, GameObject parent, float x, float y)
 	{
 		GameObject go = Obj(name, parent);
 		GUINumberViewer v = go.AddComponent<GUINumberViewer>();
-		v.BaseObject = Gui(name + "Digit", parent, x, y, 0.03f, 0.03f);
+		v.BaseObject = Prefab(Gui(name + "Digit", parent, x, y, 0.03f, 0.03f));
 		v.NumberTexture = Texs("number", 10);
 		return v;
 	}

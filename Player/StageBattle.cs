@@ -155,20 +155,13 @@ public static class StageBattle
 			m.BattleHUD[i] = b.gameObject;
 			b.BoxCharacter = Kit.Gui("BoxCharacter" + i, b.gameObject, 0.08f, y, 0.1f, 0.05f);
 			b.ActBar = Kit.Gui("ActBar" + i, b.gameObject, 0.75f, y, 0.4f, 0.02f);
-			b.HpViewer = Number("HpViewer" + i, b.gameObject, 0.18f, y);
-			b.HpMaxViewer = Number("HpMaxViewer" + i, b.gameObject, 0.3f, y);
-			b.SpViewer = Number("SpViewer" + i, b.gameObject, 0.42f, y);
-			b.SpMaxViewer = Number("SpMaxViewer" + i, b.gameObject, 0.5f, y);
+			b.HpViewer = Kit.Number("HpViewer" + i, b.gameObject, 0.18f, y).gameObject;
+			b.HpMaxViewer = Kit.Number("HpMaxViewer" + i, b.gameObject, 0.3f, y).gameObject;
+			b.SpViewer = Kit.Number("SpViewer" + i, b.gameObject, 0.42f, y).gameObject;
+			b.SpMaxViewer = Kit.Number("SpMaxViewer" + i, b.gameObject, 0.5f, y).gameObject;
 		}
 	}
 
-	/// <summary>数字表示: 桁 (BaseObject) はプレハブ (HUD を開き直しても桁のひな型は出ず、複製は有効で出る)</summary>
-	static GameObject Number(string name, GameObject parent, float x, float y)
-	{
-		GUINumberViewer v = Kit.Number(name, parent, x, y);
-		Kit.Prefab(v.BaseObject);
-		return v.gameObject;
-	}
 
 	/// <summary>リザルト: 一枚目は数字とランクと Next、二枚目は魂のアイコンが飛ぶ先と OK</summary>
 	static void BuildResultHUD(GameObject res)

@@ -77,10 +77,10 @@ public static partial class StageScene
 			hud.AddComponent<SkillHUDManager>().SkillIcon = Kit.Button("SkillIcon" + n, hud, x + 0.08f, 0.17f, 0.1f, 0.07f);
 			StateHUDManager state = hud.AddComponent<StateHUDManager>();
 			state.BoxCharacter = Kit.Gui("BoxCharacter" + n, hud, x - 0.06f, 0.17f, 0.1f, 0.08f);
-			state.HpViewer = Digits("HpViewer" + n, hud, x - 0.1f, 0.12f);
-			state.HpMaxViewer = Digits("HpMaxViewer" + n, hud, x + 0.02f, 0.12f);
-			state.SpViewer = Digits("SpViewer" + n, hud, x - 0.1f, 0.09f);
-			state.SpMaxViewer = Digits("SpMaxViewer" + n, hud, x + 0.02f, 0.09f);
+			state.HpViewer = Kit.Number("HpViewer" + n, hud, x - 0.1f, 0.12f).gameObject;
+			state.HpMaxViewer = Kit.Number("HpMaxViewer" + n, hud, x + 0.02f, 0.12f).gameObject;
+			state.SpViewer = Kit.Number("SpViewer" + n, hud, x - 0.1f, 0.09f).gameObject;
+			state.SpMaxViewer = Kit.Number("SpMaxViewer" + n, hud, x + 0.02f, 0.09f).gameObject;
 			m.SkillHUD[i] = hud;
 		}
 		m.SkillSampleIcon = Kit.Gui("SkillSampleIcon", go, 0.07f, 0.04f, 0.08f, 0.05f);
@@ -100,13 +100,6 @@ public static partial class StageScene
 		m.ItemOkButton = Kit.Button("ItemOkButton", go, 0.87f, 0.035f, 0.2f, 0.05f);
 	}
 
-	/// <summary>数字表示 (GUINumberViewer): 桁 (BaseObject) は複製が有効で出るプレハブ</summary>
-	static GameObject Digits(string name, GameObject parent, float x, float y)
-	{
-		GUINumberViewer v = Kit.Number(name, parent, x, y);
-		Kit.Prefab(v.BaseObject);
-		return v.gameObject;
-	}
 
 	/// <summary>処理の子オブジェクトを作り、同じ名前のフィールドに入れる</summary>
 	static T Part<T>(MonoBehaviour handler, string field) where T : Component, new()

@@ -334,12 +334,11 @@ public static partial class StageScene
 		return o;
 	}
 
-	/// <summary>お金などの数字表示: 桁 (BaseObject) は複製が有効で出るプレハブ</summary>
+	/// <summary>お金などの数字表示</summary>
 	static GameObject Viewer(string name, GameObject parent, float x)
 	{
 		GUINumberViewer v = Kit.Number(name, parent, x, 0.95f);
 		v.Between = 0.005f;
-		Kit.Prefab(v.BaseObject);	// 桁の複製が見えるように、桁はプレハブ
 		return v.gameObject;
 	}
 
