@@ -33,11 +33,9 @@ public class BattleTests
 	/// <summary>新しい保存を作り、パーティーと値を入れる</summary>
 	static PlayerRun Save(string party, params string[] keyValues)
 	{
-		PlayerRun run = new PlayerRun();
-		run.Play();
+		PlayerRun run = PlayerRun.Saved(keyValues);
 		string[] p = party.Split(' ');
 		for (int i = 0; i < 3; i++) run.SetPref("DatePlayerCode" + i, p[i]);
-		for (int i = 0; i + 1 < keyValues.Length; i += 2) run.SetPref(keyValues[i], keyValues[i + 1]);
 		return run;
 	}
 

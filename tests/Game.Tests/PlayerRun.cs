@@ -18,6 +18,15 @@ public sealed class PlayerRun
 		PrefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 	}
 
+	/// <summary>一度起動して新しい保存を作り、続けて保存値を key,value の順に書く</summary>
+	public static PlayerRun Saved(params string[] keyValues)
+	{
+		PlayerRun run = new PlayerRun();
+		run.Play();
+		for (int i = 0; i + 1 < keyValues.Length; i += 2) run.SetPref(keyValues[i], keyValues[i + 1]);
+		return run;
+	}
+
 	/// <summary>コマンドを一行ずつ流す (同じ保存ファイルで何度でも起動し直せる)</summary>
 	public string Play(params string[] commands)
 	{

@@ -7,10 +7,8 @@ public class StageSelectTests
 	/// <summary>新しい保存を作り、タイトル省略で StageSelect から始まるようにする。続けて保存値を key,value の順に書く</summary>
 	static PlayerRun Save(params string[] prefs)
 	{
-		PlayerRun run = new PlayerRun();
-		run.Play();
+		PlayerRun run = PlayerRun.Saved(prefs);
 		run.SetPref("DateTitleCut", "1");
-		for (int i = 0; i + 1 < prefs.Length; i += 2) run.SetPref(prefs[i], prefs[i + 1]);
 		return run;
 	}
 

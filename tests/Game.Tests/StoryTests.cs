@@ -8,10 +8,8 @@ public class StoryTests
 	/// <summary>新しいセーブをタイトル省略にして、続けて key,value の順に書く</summary>
 	static PlayerRun Save(params string[] pairs)
 	{
-		PlayerRun run = new PlayerRun();
-		run.Play();
+		PlayerRun run = PlayerRun.Saved(pairs);
 		run.SetPref("DateTitleCut", "1");
-		for (int i = 0; i + 1 < pairs.Length; i += 2) run.SetPref(pairs[i], pairs[i + 1]);
 		return run;
 	}
 
