@@ -8,7 +8,9 @@ public class OptionParameter : MonoBehaviour
 	
 	void Awake() {
 		SaveDataShip save = GameObject.FindGameObjectWithTag("SaveData").GetComponent<SaveDataShip>();
-		setSpeedLv(save.getOptionSpeed()); SoundEffect = save.getOptionPlaySE(); SoundBGM = save.getOptionPlayBGM();
+		setSpeedLv(save.getOptionSpeed());
+		SoundEffect = save.getOptionPlaySE();
+		SoundBGM = save.getOptionPlayBGM();
 	}
 	
 	//戦闘行動の待ち時間
