@@ -93,6 +93,19 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void ANormalAttackThatMissesLeavesTheTargetsHp()
+	{
+		// 種 3、クレリックLv1 の三人: 傷ついた先頭にアーチャーのこうげきが外れる
+		PlayerRun run = Save("healer1 healer1 healer1");
+		string[] looks = run.PlaySeed(3, Cmds(Start, Roll(16, 0), new[] { "wait 440", "look", "wait 10", "look", "wait 15", "look" }))
+			.Split(new[] { "scene: " }, StringSplitOptions.None);
+		Assert.Equal("53", Digits(looks[1], "HpViewer0"));
+		Assert.Contains("renderer MissMotion(Clone)", looks[2]);
+		Assert.Contains("renderer Front: archer1_action", looks[2]);
+		Assert.Equal("53", Digits(looks[3], "HpViewer0"));
+	}
+
+	[Fact]
 	public void SlotItemsAndEmptySlotsAreRefusedInBattle()
 	{
 		PlayerRun run = Save("excuter farmer1 farmer1", "DateHaveItemCode1", "weapon");
@@ -196,6 +209,30 @@ public class BattleTests
 		Assert.Contains("scene: Ending", output);
 		Assert.Equal(28, run.PrefInt("DateClearStage"));
 		Assert.Equal("bandithead", run.Pref("DateGatyaCodeList0"));
+	}
+
+	[Fact]
+	public void ReplayingStage29AfterTheEndingSavesTheResultWithoutTheEnding()
+	{
+		PlayerRun run = Save("samurai5 samurai5 samurai5", "DatePlayStage", "29", "DateClearStage", "29", "DateMoney", "100");
+		string output = run.Play(Cmds(new[] { "load Stage29" }, Start.Skip(1).ToArray(), ToClear, new[] { "wait 550", "click NextButton", "wait 50", "click OkButton", "wait 40", "look" }));
+		Assert.DoesNotContain("scene: Ending", output);
+		Assert.StartsWith("scene: StageSelect", LastLook(output));
+		Assert.Equal(182, run.PrefInt("DateMoney"));	// 100 + 10 (ボス) + 72 (リザルト)
+		Assert.Equal("bandithead", run.Pref("DateGatyaCodeList0"));
+		Assert.Equal(29, run.PrefInt("DateClearStage"));
+	}
+
+	[Fact]
+	public void AFullSoulListDropsOnlyAsManyOldSoulsAsNewOnesCome()
+	{
+		string[] prefs = new string[2 * 99];
+		for (int i = 0; i < 99; i++) { prefs[2 * i] = "DateGatyaCodeList" + i; prefs[2 * i + 1] = i == 0 ? "bandit1" : "archer1"; }
+		PlayerRun run = Save("samurai5 samurai5 samurai5", prefs);
+		run.Play(Cmds(Start, ToClear, new[] { "wait 550", "click NextButton", "wait 50", "click OkButton", "wait 40" }));
+		Assert.Equal("archer1", run.Pref("DateGatyaCodeList0"));	// いちばん古い一つだけが消える
+		Assert.Equal("archer1", run.Pref("DateGatyaCodeList97"));
+		Assert.Equal("bandithead", run.Pref("DateGatyaCodeList98"));
 	}
 
 	[Fact]

@@ -171,6 +171,9 @@ public class StageSelectTests
 		Assert.Equal("50", Number(output, "NumMoney"));
 		Assert.Contains("texture HaveItemTexture0: item_horn", output);
 		Assert.Contains("texture HaveItemTexture1: -", output);
+		Assert.Equal(50, run.PrefInt("DateMoney"));	// 売ったことも保存された
+		Assert.Equal("horn", run.Pref("DateHaveItemCode0"));
+		Assert.Equal("", run.Pref("DateHaveItemCode1"));
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 /// <summary>物語のステージ (Stage22、EngekiManager) とエンディング (EndingManager)</summary>
@@ -74,6 +75,15 @@ public class StoryTests
 		Assert.Equal(29, run.PrefInt("DateClearStage"));
 		Assert.Contains("text StageName: エクストラステージ", looks[3]);
 		Assert.StartsWith("Stage30", looks[4]);
+	}
+
+	[Fact]
+	public void RuiTurnsHalfAroundTwiceAndFacesTheFrontAgain()
+	{
+		PlayerRun run = Save("DateClearStage", "28", "DateChoiceStage", "29", "DatePlayStage", "29");
+		run.Play("load Ending", "wait 180");
+		float y = Host.SceneObjects.First(g => g.name == "Rui").transform.rotation.eulerAngles.y;
+		Assert.True(y < 0.5f || y > 359.5f, "Rui y = " + y);	// 180 度ずつ二回
 	}
 
 	[Fact]

@@ -215,9 +215,9 @@ public class PolyFieldCameraController : MonoBehaviour {
 		if (pointA==pointB) { return 0; }
 		
 		if (pointA<0 && pointB>=0) {
-			return Mathf.Abs(pointA+pointB);
+			return Mathf.Abs(pointA-pointB);
 		} else if (pointA>=0 && pointB<0) {
-			return Mathf.Abs(pointA+pointB);
+			return Mathf.Abs(pointA-pointB);
 		} else {
 			return Mathf.Abs(pointA-pointB);
 		}

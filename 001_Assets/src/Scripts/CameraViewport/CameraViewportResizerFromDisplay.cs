@@ -58,20 +58,20 @@ public class CameraViewportResizerFromDisplay : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// 比率の高い側 
+	/// 比率の低い側 
 	/// 返却値:true 幅固定でViewportサイズ調整
 	/// 返却値:false 高さ固定でViewportサイズ調整
 	/// </summary>
 	private bool getPitchWidth()
 	{
-		float dirWidth = CREATE_SIZE_WIDTH - Screen.width;
-		float dirHeight = CREATE_SIZE_HEIGHT - Screen.height;
+		float dirWidth = Screen.width / CREATE_SIZE_WIDTH;
+		float dirHeight = Screen.height / CREATE_SIZE_HEIGHT;
 		
 		bool tmpBool = false;
 		if( Mathf.Abs(dirWidth)  < Mathf.Abs(dirHeight)){
-			tmpBool = true;//widthのピッチが大きい
+			tmpBool = true;//widthの倍率が小さい
 		}else{
-			tmpBool = false;//heightのピッチが大きい
+			tmpBool = false;//heightの倍率が小さい
 		}
 		return tmpBool;
 	}

@@ -44,6 +44,7 @@ public class MotionFieldItemFall : MonoBehaviour {
 		Timer = 0;//タイマー初期化
 		Launch = false;
 		End = false;
+		Phase = 0;
 
 		//高さを再度初期化
 		this.gameObject.transform.position = new Vector3 (gameObject.transform.position.x, GroundY+DropDistance, gameObject.transform.position.z);

@@ -205,7 +205,7 @@ public class SaveDataAccesser : MonoBehaviour {
 			int pullNum = 0;
 			int n = 0;
 			for(int i = 0; i < Var.STAGE_GATYA_CODELIST.Length; i++){
-				if(pullNum <= liquidNum){
+				if(pullNum < liquidNum){
 					pullNum ++;
 				}else{
 					if(Var.STAGE_GATYA_CODELIST[i] != string.Empty){
@@ -215,7 +215,7 @@ public class SaveDataAccesser : MonoBehaviour {
 				}
 			}
 			for(int i = 0; i < getValue.Length; i++){
-				if(pullNum <= liquidNum){
+				if(pullNum < liquidNum){
 					pullNum ++;
 				}else{
 					if(getValue[i] != string.Empty){

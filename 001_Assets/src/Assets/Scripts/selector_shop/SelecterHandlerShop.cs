@@ -57,6 +57,7 @@ public class SelecterHandlerShop : MonoBehaviour {
 				}
 			}
 			saveData.setHaveItemCode(reset);
+			saveData.SaveDateWrite();
 			SE.PlaySE("coin");
 			FRAME.updateHaveMoney();
 			FRAME.updateTextureHaveItem();

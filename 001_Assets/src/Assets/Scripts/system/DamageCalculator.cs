@@ -13,6 +13,7 @@ public class DamageCalculator : MonoBehaviour {
 			if(def > atk){def = atk;}
 			if(def < 1){def = 1;}
 		}
+		if(def < 1){def = 1;}
 		float rate = atk / def;
 		float dmgf = atk * rate;
 		int dmg = (int)dmgf;

@@ -133,6 +133,9 @@ public void updateHandler() {
                 SDS.SaveDateWrite();
                 Application.LoadLevel("Ending");
             }
+            else {
+                WriteDate();
+            }
         }
                         else if( SDS.getPlayStage() == 30 ) {
                                                                                                                                                                                                                                                                                                                                                                         WriteDate();

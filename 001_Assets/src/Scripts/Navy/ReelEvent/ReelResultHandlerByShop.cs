@@ -162,8 +162,8 @@ public class ReelResultHandlerByShop : MonoBehaviour {
 				posList[index] = FIELD.PolyPlayerBox[i].transform.position;
 				index++;
 			}
-			FIELD.CreateHeal(healPosPy,posList);
 		}
+		FIELD.CreateHeal(healPosPy,posList);
 	}
 
 	//ハンドラの結果  アイテム増やす処理

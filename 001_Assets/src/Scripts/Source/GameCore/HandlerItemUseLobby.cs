@@ -77,6 +77,8 @@ public class HandlerItemUseLobby : MonoBehaviour
         else
         {
             ItemCheck = false;
+            OWNER.setHaveItemIndex(itemIndex, ItemCode);//使えないアイテムは戻す
+            TAB.updateTextureItemIcon();
         }
 
     }

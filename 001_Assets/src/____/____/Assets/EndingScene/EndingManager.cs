@@ -842,6 +842,7 @@ public class EndingManager : MonoBehaviour {
 			}else{
 				MotionTimer = 0f;
 				MotionDoing = false;
+				MotionObject.transform.rotation = Quaternion.Euler(new Vector3(MotionRecordRotation.x,MotionRecordRotation.y + 180f,MotionRecordRotation.z));
 			}
 		}
 	}

@@ -305,6 +305,7 @@ public class HandlerBattleDamageEffect : MonoBehaviour {
             int ACTIVE_INDEX = this.PARENT.ActionActiveIndex;
             int TARGET = this.PARENT.ActionTargetIndex;
             int DAMAGE = this.PARENT.ActionDamage;
+            if (DAMAGE < 0) DAMAGE = 0;     // ミス
 
             if (ACTIVE) {
                 int hp = this.ENEMY.getEnemyAccesser(TARGET).getHP();
