@@ -20,6 +20,9 @@ public class BattleTests
 	/// <summary>しんげき、しんげき、クリア (ボス) の順に出す</summary>
 	static readonly string[] ToClear = Roll(5).Concat(Roll(8)).Concat(Roll(5, 0)).ToArray();
 
+	/// <summary>クリアのあと、リザルトの Next と OK を押してステージ選択へ</summary>
+	static readonly string[] ThroughResult = { "wait 550", "click NextButton", "wait 50", "click OkButton", "wait 40" };
+
 	/// <summary>step フレームごとに look して frames フレーム進める</summary>
 	static string[] Watch(int frames, int step)
 	{
@@ -205,7 +208,7 @@ public class BattleTests
 	public void ClearingStage29LoadsTheEndingAndKeepsTheClearStageAt28()
 	{
 		PlayerRun run = Save("samurai5 samurai5 samurai5", "DatePlayStage", "29", "DateClearStage", "28");
-		string output = run.Play(Cmds(new[] { "load Stage29" }, Start.Skip(1).ToArray(), ToClear, new[] { "wait 550", "click NextButton", "wait 50", "click OkButton", "wait 40", "look" }));
+		string output = run.Play(Cmds(new[] { "load Stage29" }, Start.Skip(1).ToArray(), ToClear, ThroughResult, new[] { "look" }));
 		Assert.Contains("scene: Ending", output);
 		Assert.Equal(28, run.PrefInt("DateClearStage"));
 		Assert.Equal("bandithead", run.Pref("DateGatyaCodeList0"));
@@ -215,7 +218,7 @@ public class BattleTests
 	public void ReplayingStage29AfterTheEndingSavesTheResultWithoutTheEnding()
 	{
 		PlayerRun run = Save("samurai5 samurai5 samurai5", "DatePlayStage", "29", "DateClearStage", "29", "DateMoney", "100");
-		string output = run.Play(Cmds(new[] { "load Stage29" }, Start.Skip(1).ToArray(), ToClear, new[] { "wait 550", "click NextButton", "wait 50", "click OkButton", "wait 40", "look" }));
+		string output = run.Play(Cmds(new[] { "load Stage29" }, Start.Skip(1).ToArray(), ToClear, ThroughResult, new[] { "look" }));
 		Assert.DoesNotContain("scene: Ending", output);
 		Assert.StartsWith("scene: StageSelect", LastLook(output));
 		Assert.Equal(182, run.PrefInt("DateMoney"));	// 100 + 10 (ボス) + 72 (リザルト)
@@ -229,7 +232,7 @@ public class BattleTests
 		string[] prefs = new string[2 * 99];
 		for (int i = 0; i < 99; i++) { prefs[2 * i] = "DateGatyaCodeList" + i; prefs[2 * i + 1] = i == 0 ? "bandit1" : "archer1"; }
 		PlayerRun run = Save("samurai5 samurai5 samurai5", prefs);
-		run.Play(Cmds(Start, ToClear, new[] { "wait 550", "click NextButton", "wait 50", "click OkButton", "wait 40" }));
+		run.Play(Cmds(Start, ToClear, ThroughResult));
 		Assert.Equal("archer1", run.Pref("DateGatyaCodeList0"));	// いちばん古い一つだけが消える
 		Assert.Equal("archer1", run.Pref("DateGatyaCodeList97"));
 		Assert.Equal("bandithead", run.Pref("DateGatyaCodeList98"));
