@@ -12,10 +12,10 @@ public static class Kit
 	public static string ResourcesRoot()
 	{
 		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent) {
-			string r = Path.Combine(d.FullName, "001_Assets", "Resources");
+			string r = Path.Combine(d.FullName, "Assets", "Resources");
 			if (Directory.Exists(r)) return r;
 		}
-		return "001_Assets/Resources";
+		return "Assets/Resources";
 	}
 
 	public static GameObject Obj(string name, GameObject parent = null, string tag = null)

@@ -78,7 +78,7 @@ namespace UnityEngine
 		public static float GetStreamProgressForLevel(string levelName) { return 1f; }
 	}
 
-	/// <summary>001_Assets/Resources/ から読み込む。種類は拡張子で決まり、ファイルがなければ null</summary>
+	/// <summary>Assets/Resources/ から読み込む。種類は拡張子で決まり、ファイルがなければ null</summary>
 	public static class Resources
 	{
 		public static string root;
