@@ -93,8 +93,7 @@ public static class Kit
 	/// <summary>数字表示 (GUINumberViewer): 桁ごとに BaseObject を複製する。桁はプレハブなので複製は有効で出る</summary>
 	public static GUINumberViewer Number(string name, GameObject parent, float x, float y)
 	{
-		GameObject go = Obj(name, parent);
-		GUINumberViewer v = go.AddComponent<GUINumberViewer>();
+		GUINumberViewer v = Obj(name, parent).AddComponent<GUINumberViewer>();
 		v.BaseObject = Prefab(Gui(name + "Digit", parent, x, y, 0.03f, 0.03f));
 		v.NumberTexture = Texs("number", 10);
 		return v;
@@ -103,8 +102,7 @@ public static class Kit
 	/// <summary>効果音 (SoundEffectPlayer): SE_BASE は鳴り終わると消えるプレハブ</summary>
 	public static SoundEffectPlayer SoundEffect(GameObject parent)
 	{
-		GameObject go = Obj("SoundEffect", parent);
-		SoundEffectPlayer p = go.AddComponent<SoundEffectPlayer>();
+		SoundEffectPlayer p = Obj("SoundEffect", parent).AddComponent<SoundEffectPlayer>();
 		GameObject se = Obj("SE_BASE");
 		se.AddComponent<AudioSource>();
 		se.AddComponent<SoundEffectBase>();

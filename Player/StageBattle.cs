@@ -9,7 +9,7 @@ public static partial class StageScene
 	static partial void BuildBattle(StageRefs r) { StageBattle.Build(r); }
 }
 
-/// <summary>BuildBattle の中身 (ロビーの部品と名前がぶつからないよう別のクラス)</summary>
+/// <summary>BuildBattle の中身</summary>
 public static class StageBattle
 {
 	public static void Build(StageRefs r)
@@ -64,10 +64,9 @@ public static class StageBattle
 		HandlerBattleItemUse item = Sub<HandlerBattleItemUse>("HandlerItemUse", battle);
 		item.ParentObject = battle;
 		b.HandlerItemUse = item.gameObject;
-		int[] percent = { 30, 50, 70, 90, 100 };	// ちょっぴり、そこそこ、すごく、かなり、かんぜん
 		for (int i = 1; i <= 5; i++) {
-			Set(item, "Potion" + i, HealItem("Potion" + i, item.gameObject, percent[i - 1], true, false, false));
-			Set(item, "Etel" + i, HealItem("Etel" + i, item.gameObject, percent[i - 1], false, true, false));
+			Set(item, "Potion" + i, HealItem("Potion" + i, item.gameObject, StageScene.HealPercent[i - 1], true, false, false));
+			Set(item, "Etel" + i, HealItem("Etel" + i, item.gameObject, StageScene.HealPercent[i - 1], false, true, false));
 		}
 		item.Rezarect = HealItem("Rezarect", item.gameObject, 30, false, false, true);	// きぜつをかいふく
 		item.Horn = Sub<BattleItemHandlerByEnchant>("Horn", item.gameObject).gameObject;

@@ -8,7 +8,7 @@ using UnityEngine;
 public static partial class StageScene
 {
 	static readonly int[] FarmGold = { 200, 600, 1500, 3000, 5000 };	// しゅうかくI..V の説明文
-	static readonly int[] HealPercent = { 30, 50, 70, 90, 100 };	// ちょっぴり、そこそこ、すごく、かなり、かんぜん
+	internal static readonly int[] HealPercent = { 30, 50, 70, 90, 100 };	// ちょっぴり、そこそこ、すごく、かなり、かんぜん
 
 	static partial void BuildLobby(StageRefs r)
 	{

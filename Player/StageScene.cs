@@ -1,11 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// ステージシーン (Stage1..Stage30、物語のステージ Stage22 を除く) の部品。
-/// 他の部品 (バトル、ロビーのスキルとアイテム) の組み立てはここから参照する。
-/// HandlerManager の Battle/SkillUseLobby/ItemUseLobby/GameOver/GameClear/Result と、TabView の StyleBattleHUD/StyleSkillHUD/
-/// StyleItemHUD/StyleResult/StyleRetryHUD は空のオブジェクト (有効)、BossPaper は空で無効。フックが中身を足す
-/// (バトルの HUD の親は TabView.StyleBattleHUD、看板は StageScene.Signboard で作れる)。
+/// ステージシーン (Stage1..Stage30、物語のステージ Stage22 を除く) で作った部品への参照。
+/// BuildBattle (StageBattle.cs) と BuildLobby (StageLobby.cs) がこれを受け取り、HandlerManager の Battle/SkillUseLobby/ItemUseLobby/
+/// GameOver/GameClear/Result と、TabView の StyleBattleHUD/StyleSkillHUD/StyleItemHUD/StyleResult/StyleRetryHUD/BossPaper の中身を作る
+/// (ここではどれも空のオブジェクトで、BossPaper だけ無効で始める)。
 /// </summary>
 public class StageRefs
 {
@@ -44,7 +43,7 @@ public static partial class SceneRegistry
 
 public static partial class StageScene
 {
-	/// <summary>ステージ一つ: システム、音、トーク、スロット、オーナー、敵、フィールド、パーティー、タブ、FPS、GameManager とハンドラ、それからフック</summary>
+	/// <summary>ステージ一つ: システム、音、トーク、スロット、オーナー、敵、フィールド、パーティー、タブ、FPS、GameManager とハンドラ、それからバトルとロビーの部品 (BuildBattle、BuildLobby)</summary>
 	public static void Build(int stage)
 	{
 		StageRefs r = new StageRefs();
@@ -502,11 +501,11 @@ public static partial class StageScene
 		return Kit.Prefab(go);
 	}
 
-	static GameObject Damage(string name, GameObject parent, string numbers)
+	static GameObject Damage(string name, GameObject parent, string prefix)
 	{
 		DamageGenerator d = Kit.Obj(name, parent).AddComponent<DamageGenerator>();
 		d.DamagePlaneBase = Motion<DamageMotion>("DamagePlane");
-		d.NumberTextures = Kit.Texs(numbers, 10);
+		d.NumberTextures = Kit.Texs(prefix, 10);
 		return d.gameObject;
 	}
 

@@ -110,25 +110,25 @@ public static class StageSelectScene
 		f.ButtonStatesWindow = Kit.Button("ButtonStatesWindow", f.WindowStates, 0.5f, 0.72f, 0.3f, 0.06f);
 
 		f.WindowChange = Kit.Obj("WindowChange", go);
-		GUIText[][] t = new GUIText[4][];
+		GUIText[][] texts = new GUIText[4][];
 		GUITexture[] tex = new GUITexture[4];
 		string[] col = { "New", "01", "02", "03" };
 		string[] stat = { "Name", "Hp", "Sp", "ATK", "SPD", "DEF", "MDEF" };
 		for (int c = 0; c < 4; c++) {
 			float x = 0.125f + c * 0.25f;
 			tex[c] = Kit.Gui("StateChangeTex_" + col[c], f.WindowChange, x, 0.9f, 0.15f, 0.1f).guiTexture;
-			t[c] = new GUIText[stat.Length];
-			for (int s = 0; s < stat.Length; s++) t[c][s] = Kit.Text("StateChange" + stat[s] + "_" + col[c], f.WindowChange, x, 0.84f - s * 0.03f).guiText;
+			texts[c] = new GUIText[stat.Length];
+			for (int s = 0; s < stat.Length; s++) texts[c][s] = Kit.Text("StateChange" + stat[s] + "_" + col[c], f.WindowChange, x, 0.84f - s * 0.03f).guiText;
 		}
 		f.StateChangeTex_New = tex[0]; f.StateChangeTex_01 = tex[1]; f.StateChangeTex_02 = tex[2]; f.StateChangeTex_03 = tex[3];
-		f.StateChangeName_New = t[0][0]; f.StateChangeHp_New = t[0][1]; f.StateChangeSp_New = t[0][2]; f.StateChangeATK_New = t[0][3];
-		f.StateChangeSPD_New = t[0][4]; f.StateChangeDEF_New = t[0][5]; f.StateChangeMDEF_New = t[0][6];
-		f.StateChangeName_01 = t[1][0]; f.StateChangeHp_01 = t[1][1]; f.StateChangeSp_01 = t[1][2]; f.StateChangeATK_01 = t[1][3];
-		f.StateChangeSPD_01 = t[1][4]; f.StateChangeDEF_01 = t[1][5]; f.StateChangeMDEF_01 = t[1][6];
-		f.StateChangeName_02 = t[2][0]; f.StateChangeHp_02 = t[2][1]; f.StateChangeSp_02 = t[2][2]; f.StateChangeATK_02 = t[2][3];
-		f.StateChangeSPD_02 = t[2][4]; f.StateChangeDEF_02 = t[2][5]; f.StateChangeMDEF_02 = t[2][6];
-		f.StateChangeName_03 = t[3][0]; f.StateChangeHp_03 = t[3][1]; f.StateChangeSp_03 = t[3][2]; f.StateChangeATK_03 = t[3][3];
-		f.StateChangeSPD_03 = t[3][4]; f.StateChangeDEF_03 = t[3][5]; f.StateChangeMDEF_03 = t[3][6];
+		f.StateChangeName_New = texts[0][0]; f.StateChangeHp_New = texts[0][1]; f.StateChangeSp_New = texts[0][2]; f.StateChangeATK_New = texts[0][3];
+		f.StateChangeSPD_New = texts[0][4]; f.StateChangeDEF_New = texts[0][5]; f.StateChangeMDEF_New = texts[0][6];
+		f.StateChangeName_01 = texts[1][0]; f.StateChangeHp_01 = texts[1][1]; f.StateChangeSp_01 = texts[1][2]; f.StateChangeATK_01 = texts[1][3];
+		f.StateChangeSPD_01 = texts[1][4]; f.StateChangeDEF_01 = texts[1][5]; f.StateChangeMDEF_01 = texts[1][6];
+		f.StateChangeName_02 = texts[2][0]; f.StateChangeHp_02 = texts[2][1]; f.StateChangeSp_02 = texts[2][2]; f.StateChangeATK_02 = texts[2][3];
+		f.StateChangeSPD_02 = texts[2][4]; f.StateChangeDEF_02 = texts[2][5]; f.StateChangeMDEF_02 = texts[2][6];
+		f.StateChangeName_03 = texts[3][0]; f.StateChangeHp_03 = texts[3][1]; f.StateChangeSp_03 = texts[3][2]; f.StateChangeATK_03 = texts[3][3];
+		f.StateChangeSPD_03 = texts[3][4]; f.StateChangeDEF_03 = texts[3][5]; f.StateChangeMDEF_03 = texts[3][6];
 		f.StateChangeButton01 = Kit.Button("StateChangeButton01", f.WindowChange, 0.375f, 0.6f, 0.2f, 0.06f).GetComponent<ButtonRequester>();
 		f.StateChangeButton02 = Kit.Button("StateChangeButton02", f.WindowChange, 0.625f, 0.6f, 0.2f, 0.06f).GetComponent<ButtonRequester>();
 		f.StateChangeButton03 = Kit.Button("StateChangeButton03", f.WindowChange, 0.875f, 0.6f, 0.2f, 0.06f).GetComponent<ButtonRequester>();

@@ -15,9 +15,8 @@ public class StageSelectTests
 	/// <summary>最後の look で GUINumberViewer (NAME) が桁ごとに出した数字</summary>
 	public static string Number(string output, string name)
 	{
-		string last = output.Substring(output.LastIndexOf("scene:"));
 		StringBuilder s = new StringBuilder();
-		foreach (Match m in Regex.Matches(last, name + @"Digit\(Clone\): number(\d)")) s.Append(m.Groups[1].Value);
+		foreach (Match m in Regex.Matches(LastLook(output), name + @"Digit\(Clone\): number(\d)")) s.Append(m.Groups[1].Value);
 		return s.ToString();
 	}
 
