@@ -21,11 +21,11 @@ public class DamageGenerator : MonoBehaviour {
 
 
 
-	//パラメータ管理variables
+	//パラメータ管理変数
 	private int CreateNum;
 	private int CreateCount;
 
-	// インスタンス格納variables	
+	// インスタンス格納変数	
 	private GameObject[,] InstanceNumber;
 	
 
@@ -120,8 +120,7 @@ public class DamageGenerator : MonoBehaviour {
 				
 				
 				//対象のイメージを取り込み
-				int tgtimg = numberArray[g];
-				this.InstanceNumber[CreateCount,g].renderer.material.mainTexture = NumberTextures[tgtimg];
+				this.InstanceNumber[CreateCount,g].renderer.material.mainTexture = NumberTextures[numberArray[g]];
 				
 				//制御オブジェクトを取り込み
 				float getStart = g*StartBetweenTime;
@@ -154,8 +153,7 @@ public class DamageGenerator : MonoBehaviour {
 		int[] ret = new int[sBefore.Length];
 		
 		for (int g = 0; g < ret.Length; g++) {
-			string sLocal = sBefore.Substring(g,1);//g文字目から一文字を取り出す
-			ret[g] = int.Parse(sLocal);
+			ret[g] = int.Parse(sBefore.Substring(g,1));//g文字目から一文字を取り出す
 		}
 		
 		return ret;
@@ -187,9 +185,7 @@ public class DamageGenerator : MonoBehaviour {
 				for (int two = 0; two < this.InstanceNumber.GetLength(1); two++) {
 					if (InstanceNumber[one,two] != null) {
 						DamageMotion mScript = this.InstanceNumber[one,two].GetComponent<DamageMotion>();
-						bool getEnd = mScript.getMotionEnd();
-						
-						if (getEnd == false) {
+						if (!mScript.getMotionEnd()) {
 							return false;
 						}
 						

@@ -9,13 +9,13 @@ public class DamageMotion : MonoBehaviour {
 	private float MotionStartTime;
 	private float AfterViewTime;
 	
-	//制御variables
+	//制御変数
 	private int Phase;
 	private float Timer;
 	private bool Launch;
 	private bool MotionEnd;
 	
-	//参照variables
+	//参照変数
 	private Vector3 RecPosition;
 	
 	

@@ -14,7 +14,7 @@ public class MissGenerator : MonoBehaviour {
 	public float PositionAddZ;
 
 
-	//インスタンス格納variables
+	//インスタンス格納変数
 	private GameObject[] InstanceMotion;
 
 	
@@ -41,10 +41,7 @@ public class MissGenerator : MonoBehaviour {
 				
 				Vector3 setPos = new Vector3(getPosX, getPosY,getPosZ);
 				
-				MissMotion mContorl = InstanceMotion[g].GetComponent<MissMotion>();
-				
-				
-				mContorl.setLaunch(setPos,this.PopupDistance,this.PopupTime);
+				InstanceMotion[g].GetComponent<MissMotion>().setLaunch(setPos,this.PopupDistance,this.PopupTime);
 				
 				
 			}

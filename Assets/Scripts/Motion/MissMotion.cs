@@ -8,10 +8,10 @@ public class MissMotion : MonoBehaviour {
 	private float PopupTime;
 	
 
-	//参照variables
+	//参照変数
 	private Vector3 RecPosition;
 
-	//制御variables
+	//制御変数
 	private float Timer;
 	private bool Launch;
 	

@@ -11,7 +11,7 @@ public class MotionFall : MonoBehaviour {
 	public float AfterViewTime;//後の停止時間
 
 
-	//パラメータ管理variables
+	//パラメータ管理変数
 	private float MotionStartTime;
 	private int Phase;
 	private float Timer;
@@ -20,7 +20,7 @@ public class MotionFall : MonoBehaviour {
 	private bool Change;
 
 
-	//参照variables
+	//参照変数
 	private Vector3 RecPosition;
 	
 	

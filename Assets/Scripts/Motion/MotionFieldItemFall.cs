@@ -89,8 +89,7 @@ public class MotionFieldItemFall : MonoBehaviour {
 
 				}else if(Phase == 2){
 					//バウンドへ
-					bool getEnd = updateZerryMotion();
-					if(getEnd){
+					if(updateZerryMotion()){
 						Timer = 0;
 						Phase ++;
 					}
@@ -136,9 +135,7 @@ public class MotionFieldItemFall : MonoBehaviour {
 	private void updateByFall(){
 		float per = Timer / this.DropTime;
 		float fullD = DropDistance;
-		Vector3 newPos = new Vector3(this.gameObject.transform.position.x,GroundY+fullD-fullD*per,this.gameObject.transform.position.z );
-		
-		this.gameObject.transform.position = newPos;
+		this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x,GroundY+fullD-fullD*per,this.gameObject.transform.position.z );
 		
 		
 		
@@ -148,18 +145,14 @@ public class MotionFieldItemFall : MonoBehaviour {
 	private void updateByBoundUp(){
 		float per = this.Timer/(this.BoundTime/2);
 		float fullD = this.BoundDistance;
-		Vector3 newPos = new Vector3(this.gameObject.transform.position.x,GroundY+fullD*per,this.gameObject.transform.position.z );
-		
-		this.gameObject.transform.position = newPos;
+		this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x,GroundY+fullD*per,this.gameObject.transform.position.z );
 		
 		
 	}
 	private void updateByBoundDown(){
 		float per = this.Timer/(this.BoundTime/2);
 		float fullD = this.BoundDistance;
-		Vector3 newPos = new Vector3(this.gameObject.transform.position.x, GroundY+BoundDistance - fullD*per,this.gameObject.transform.position.z );
-		
-		this.gameObject.transform.position = newPos;
+		this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x, GroundY+BoundDistance - fullD*per,this.gameObject.transform.position.z );
 		
 	}
 

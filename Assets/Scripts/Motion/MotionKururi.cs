@@ -7,14 +7,14 @@ public class MotionKururi : MonoBehaviour {
 	public float KururiDistance = 22f;
 	public float KururiTime = 0.25f;
 
-	//パラメータ管理variables
+	//パラメータ管理変数
 	private bool Launch;
 	private bool Change;
 	private bool MotionEnd;
 	private string CharaCode;
 	private float Timer;
 
-	//参照variables
+	//参照変数
 	private Vector3 RecPosition;
 
 

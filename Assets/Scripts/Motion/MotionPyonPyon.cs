@@ -12,7 +12,7 @@ public class MotionPyonPyon : MonoBehaviour {
 	private int PyonCount;
 
 	
-	//参照variables
+	//参照変数
 	private Vector3 RecPosition;
 	
 	

@@ -74,17 +74,7 @@ public class PolyFieldDropItemGenerator : MonoBehaviour {
 		//アイテム全体にモーションを設定します
 		for (int g = 0; g < InstanceItem.Length ; g++) {
 			MotionFieldItemFall mClass = InstanceItem[g].GetComponent<MotionFieldItemFall>();
-			float setGrougY = GroundY;;
-
-			float setDropDistance = ItemDropDistance;
-			float setBoundDistance = ItemBoundDistance;
-
-			float setDropTime = ItemDropTime;
-			float setBoundTime = ItemBoundTime;
-			float setLaunchTimeLater = LaunchTimeBetween * g;
-
-
-			mClass.setLaunch(setGrougY,setDropDistance,setBoundDistance,setDropTime,setBoundTime,setLaunchTimeLater);
+			mClass.setLaunch(GroundY,ItemDropDistance,ItemBoundDistance,ItemDropTime,ItemBoundTime,LaunchTimeBetween * g);
 		}
 
 	}
@@ -94,10 +84,8 @@ public class PolyFieldDropItemGenerator : MonoBehaviour {
 	public void CreateFieldItem(int getCreateNum, string fieldItemCode){
 		DestroyAllItem ();
 
-		int CreateNum = getCreateNum;//出現数
-
 		//配列のインスタンス生成
-		InstanceItem = new GameObject[CreateNum];
+		InstanceItem = new GameObject[getCreateNum];//出現数
 
 
 
@@ -137,8 +125,7 @@ public class PolyFieldDropItemGenerator : MonoBehaviour {
 		float disX = Mathf.Abs(pX1.x-pX2.x);
 
 		if (getLength == 1) {
-			float[] retX = {pX1.x+disX/2} ;
-			return retX;
+			return new float[]{pX1.x+disX/2};
 		}
 
 
@@ -172,8 +159,7 @@ public class PolyFieldDropItemGenerator : MonoBehaviour {
 		float disZ = Mathf.Abs(pZ1.z-pZ2.z);
 
 		if (getLength == 1) {
-			float[] retZ = {pZ2.z+disZ/2};
-			return retZ;
+			return new float[]{pZ2.z+disZ/2};
 		}
 
 
