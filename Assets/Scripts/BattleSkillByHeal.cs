@@ -186,12 +186,12 @@ public class BattleSkillByHeal : MonoBehaviour {
 				}
 			}
 			
-			int[] num = new int[deadCount];
-			for (int i = 0; i < num.Length; i++) {
-				num[i] = HEAL_VALUE;
+			int[] healValues = new int[deadCount];
+			for (int i = 0; i < healValues.Length; i++) {
+				healValues[i] = HEAL_VALUE;
 			}
 			
-			FIELD.CreateHeal(num, pos);
+			FIELD.CreateHeal(healValues, pos);
 		}else{
 			
 			bool[] deadCheck = new bool[ENEMY.EnemyLength()];
@@ -215,12 +215,12 @@ public class BattleSkillByHeal : MonoBehaviour {
 				}
 			}
 			
-			int[] num = new int[deadCount];
-			for (int i = 0; i < num.Length; i++) {
-				num[i] = HEAL_VALUE;
+			int[] healValues = new int[deadCount];
+			for (int i = 0; i < healValues.Length; i++) {
+				healValues[i] = HEAL_VALUE;
 			}
 			
-			FIELD.CreateHeal(num, pos);
+			FIELD.CreateHeal(healValues, pos);
 		}		
 	}
 
@@ -230,75 +230,75 @@ public class BattleSkillByHeal : MonoBehaviour {
 
 		if(player){
 
-			bool[] deadCheck = new bool[PARTY.Player.Length];
-			int deadCount = 0;
+			bool[] aliveCheck = new bool[PARTY.Player.Length];
+			int aliveCount = 0;
 
 			for (int i = 0; i < PARTY.Player.Length ; i++) {
 				CharacterFunction charaf = PARTY.getPlayerFunction(i);
 				if(!charaf.getIsDead()){
-					deadCount++;
-					deadCheck[i] = true;
+					aliveCount++;
+					aliveCheck[i] = true;
 				}
 			}
 
-			Vector3[] pos = new Vector3[deadCount];
+			Vector3[] pos = new Vector3[aliveCount];
 			int count = 0 ;
 
-			for (int i = 0; i < deadCheck.Length ; i++) {
-				if(deadCheck[i]){
+			for (int i = 0; i < aliveCheck.Length ; i++) {
+				if(aliveCheck[i]){
 					pos[count] = FIELD.PolyPlayerBox[i].transform.position;
 					count ++ ;
 				}
 			}
 			
-			int[] num = new int[deadCount];
-			for (int i = 0; i < num.Length; i++) {
-				num[i] = HEAL_VALUE;
+			int[] healValues = new int[aliveCount];
+			for (int i = 0; i < healValues.Length; i++) {
+				healValues[i] = HEAL_VALUE;
 			}
 			
-			FIELD.CreateHeal(num, pos);
+			FIELD.CreateHeal(healValues, pos);
 		}else{
 
-			bool[] deadCheck = new bool[ENEMY.EnemyLength()];
-			int deadCount = 0;
+			bool[] aliveCheck = new bool[ENEMY.EnemyLength()];
+			int aliveCount = 0;
 
 			for (int i = 0; i < ENEMY.EnemyLength() ; i++) {
 				CharacterFunction charaf = ENEMY.getEnemyFunction(i);
 				if(!charaf.getIsDead()){
-					deadCount++;
-					deadCheck[i] = true;
+					aliveCount++;
+					aliveCheck[i] = true;
 				}
 			}
 
-			Vector3[] pos = new Vector3[deadCount];
+			Vector3[] pos = new Vector3[aliveCount];
 			int count = 0 ;
 
-			for (int i = 0; i < deadCheck.Length ; i++) {
-				if(deadCheck[i]){
+			for (int i = 0; i < aliveCheck.Length ; i++) {
+				if(aliveCheck[i]){
 					pos[count] = FIELD.PolyEnemyBox[i].transform.position;
 					count ++ ;
 				}
 			}
 			
-			int[] num = new int[deadCount];
-			for (int i = 0; i < num.Length; i++) {
-				num[i] = HEAL_VALUE;
+			int[] healValues = new int[aliveCount];
+			for (int i = 0; i < healValues.Length; i++) {
+				healValues[i] = HEAL_VALUE;
 			}
 			
-			FIELD.CreateHeal(num, pos);
+			FIELD.CreateHeal(healValues, pos);
 		}
 	}
 
 	public void SkillEffectBySingleHeal(){
 		
 		bool player = HANDLER_BATTLE.ActionActivePlayer;
-		int headIndex = getMinHpCharaIndex();
+		int targetIndex = getMinHpCharaIndex();
 		
 		Vector3 pos= new Vector3();
 		if(player)
-			pos = FIELD.PolyPlayerBox[headIndex].transform.position;
+			pos = FIELD.PolyPlayerBox[targetIndex].transform.position;
 		else
-			pos = FIELD.PolyEnemyBox[headIndex].transform.position;
+			pos = FIELD.PolyEnemyBox[targetIndex].transform.position;
 		
 		FIELD.CreateHeal(HEAL_VALUE, pos);
 	}

@@ -127,8 +127,7 @@ public class HandlerBattleActivate : MonoBehaviour
 		//0.5秒は生存最低ライン、それにキーを入れる時間差の
 		if (timer > MinSpeedTime + speedAdjust)
 			acs.setActive (true);
-		float active = ((float)(timer / (MinSpeedTime + speedAdjust) * 100f));
-		acs.setActiveGuage ((int)active); 
+		acs.setActiveGuage ((int)(timer / (MinSpeedTime + speedAdjust) * 100f));
 	}
 
 	private void updateActivateEnemy (GameManager GM, OptionParameter OPTION)
@@ -154,7 +153,7 @@ public class HandlerBattleActivate : MonoBehaviour
 				acsE.setActiveTimer (acsE.getActiveTimer () + Time.deltaTime);
 				float timerE = acsE.getActiveTimer ();
 				//0.5秒は生存最低ライン、それにキーを入れる時間差の
-				if (timerE > 0.5f + speedAdjust)
+				if (timerE > MinSpeedTime + speedAdjust)
 					acsE.setActive (true);
 			}
 		}
@@ -167,15 +166,12 @@ public class HandlerBattleActivate : MonoBehaviour
 		
 		if (playerIndex != -1) {
 			//プレイヤーに行動可能なキャラを発見
-			int[] out1 = new int[2]{1, playerIndex};
-			return out1;
+			return new int[2]{1, playerIndex};
 		} else if (enemyIndex != -1) {
 			//エネミーに行動可能なキャラを発見
-			int[] out2 = new int[2]{2, enemyIndex};
-			return out2;	
+			return new int[2]{2, enemyIndex};
 		} else {
-			int[] out3 = new int[2]{0, 0};
-			return out3;
+			return new int[2]{0, 0};
 		}
 	}
 

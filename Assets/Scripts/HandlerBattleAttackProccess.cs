@@ -32,8 +32,7 @@ public class HandlerBattleAttackProccess : MonoBehaviour
 		//行動者がボスかどうか
 		bool isBoss = false;
 		if (!PARENT.ActionActivePlayer) {
-			CharacterAccesser enemyAcs = ENEMY.getEnemyAccesser (PARENT.ActionActiveIndex);
-			isBoss = enemyAcs.getBoss ();
+			isBoss = ENEMY.getEnemyAccesser (PARENT.ActionActiveIndex).getBoss ();
 		}
 	
 		if (isBoss) {
@@ -179,13 +178,12 @@ public class HandlerBattleAttackProccess : MonoBehaviour
 	private bool getFindHpHarf ()
 	{
 		//sol => Player, Dealer => Enemy
-		bool activeFlag = PARENT.ActionActivePlayer;
-		if (activeFlag) {
+		if (PARENT.ActionActivePlayer) {
 			//Playerの内部を検索する
 			for (int i = 0; i < PARTY.Player.Length; i++) {
 				int hp = PARTY.getPlayerAccesser (i).getHP ();
-				int hpMax = (int)(((float)PARTY.getPlayerAccesser (i).getHpMax ()) / 2f);
-				if (hp < hpMax && hp > 0)
+				int hpHalf = (int)(((float)PARTY.getPlayerAccesser (i).getHpMax ()) / 2f);
+				if (hp < hpHalf && hp > 0)
 					return true;
 			}
 			return false;
@@ -193,8 +191,8 @@ public class HandlerBattleAttackProccess : MonoBehaviour
 			//Enemyの内部を検索する
 			for (int i = 0; i < ENEMY.EnemyLength(); i++) {
 				int hp = ENEMY.getEnemyAccesser (i).getHP ();
-				int hpMax = (int)(((float)ENEMY.getEnemyAccesser (i).getHpMax ()) / 2f);
-				if (hp < hpMax && hp > 0)
+				int hpHalf = (int)(((float)ENEMY.getEnemyAccesser (i).getHpMax ()) / 2f);
+				if (hp < hpHalf && hp > 0)
 					return true;
 			}
 			return false;
@@ -205,8 +203,7 @@ public class HandlerBattleAttackProccess : MonoBehaviour
 	private bool getFindDead ()
 	{
 		//sol => Player, Dealer => Enemy
-		bool activeFlag = PARENT.ActionActivePlayer;
-		if (activeFlag) {
+		if (PARENT.ActionActivePlayer) {
 			//Playerの内部を検索する
 			for (int i = 0; i < PARTY.Player.Length; i++) {
 				bool isDead = PARTY.getPlayerFunction (i).getIsDead ();

@@ -15,8 +15,7 @@ public class HandlerBattleAttackProccessGetDamage : MonoBehaviour
 	public int getDamage ()
 	{
 		//Dealerと Sol を選定する
-		bool activeFlag = GROUND_PARENT.ActionActivePlayer;
-		if (activeFlag) {
+		if (GROUND_PARENT.ActionActivePlayer) {
 			//Player to Enemy
 			return getDamagePlayer2Enemy ();
 		} else {

@@ -22,14 +22,11 @@ public class HandlerBattleAttackProccessGetTargetIndex : MonoBehaviour
 			return targetIndexL [0];
 
 		//92%でゼロ番号
-		int rndN = Random.Range (0, 100);
-		if (rndN < PARENT.getAttackFrontPercent ())
+		if (Random.Range (0, 100) < PARENT.getAttackFrontPercent ())
 			return targetIndexL [0];
 		
 		//8%でそれ以外の番号を指定する。
-		int randomIndex = Random.Range (1, targetIndexL.Length);
-		
-		return targetIndexL [randomIndex];
+		return targetIndexL [Random.Range (1, targetIndexL.Length)];
 	}
 
 	//指定数分の対象者リストを返却する。

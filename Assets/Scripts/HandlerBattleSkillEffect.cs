@@ -57,9 +57,7 @@ public class HandlerBattleSkillEffect : MonoBehaviour {
 			Phase++;
 			break;
 		case 100:
-			CharacterAccesser nm = ENEMY.getEnemyAccesser(PARENT.ActionActiveIndex);
-			string nmtxt = nm.getName() + "はようすをみている";
-			TAB.ShowInfobar(nmtxt);
+			TAB.ShowInfobar(ENEMY.getEnemyAccesser(PARENT.ActionActiveIndex).getName() + "はようすをみている");
 			Phase ++;
 			break;
 		case 101:

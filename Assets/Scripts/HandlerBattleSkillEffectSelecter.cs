@@ -64,9 +64,7 @@ public class HandlerBattleSkillEffectSelecter : MonoBehaviour {
 	private TabViewManager TAB;
 
 	public bool updateHandler(){
-		string skillCode = GROUND_PARENT.ActionUseSkillCode;
-
-		if(SkillHandler(skillCode)){
+		if(SkillHandler(GROUND_PARENT.ActionUseSkillCode)){
 			updateSpData();
 			return true;
 		}

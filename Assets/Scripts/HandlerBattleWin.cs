@@ -66,8 +66,7 @@ public class HandlerBattleWin : MonoBehaviour {
 			TAB.HideAllStyleHUD();
 			PARENT.setFlowID("Start");
 			if(PARENT.BossBattle){
-				StageDataTemplate SDATA = GameObject.FindGameObjectWithTag("StageData").GetComponent<StageDataTemplate>();
-				SDATA.Boss = false;
+				GameObject.FindGameObjectWithTag("StageData").GetComponent<StageDataTemplate>().Boss = false;
 				TAB.BossPaper.SetActiveRecursively(false);
 				GM.setFlowByName("GameClear");
 			}else{

@@ -16,8 +16,7 @@ public class DamageCalculator : MonoBehaviour {
 		if(def < 1){def = 1;}
 		float rate = atk / def;
 		float dmgf = atk * rate;
-		int dmg = (int)dmgf;
-		int damage = dmg;
+		int damage = (int)dmgf;
 		if(damage < MinAtkDamage){damage = MinAtkDamage;}
 		return damage;
 	}

@@ -13,8 +13,7 @@ public class BattleItemHandlerByEnchant : MonoBehaviour {
 	private SoundEffectPlayer SE;
 
 	public bool updateHandler(){
-		int select = Phase;
-		switch(select){
+		switch(Phase){
 		case 0:
 			if(this.ENCHANT_SKILLUSE){
 				HANDLER_BATTLE.FieldStateSkillUse = true;

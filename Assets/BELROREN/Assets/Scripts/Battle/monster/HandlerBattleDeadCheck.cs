@@ -34,10 +34,10 @@ public class HandlerBattleDeadCheck : MonoBehaviour {
             bool isDead = this.PARTY.getPlayerFunction(i).getIsDead();
 
             if (isDead) {
-                CharacterAccesser RB = this.PARTY.getPlayerAccesser(i);
-                RB.setActiveGuage(0);
-                RB.setActiveTimer(0.0f);
-                RB.setActive(false);
+                CharacterAccesser accesser = this.PARTY.getPlayerAccesser(i);
+                accesser.setActiveGuage(0);
+                accesser.setActiveTimer(0.0f);
+                accesser.setActive(false);
 
                 this.FIELD.setCharaTexureStyle(true, i, "death");
 
@@ -49,10 +49,10 @@ public class HandlerBattleDeadCheck : MonoBehaviour {
             bool isDead = this.ENEMY.getEnemyFunction(j).getIsDead();
 
             if (isDead) {
-                CharacterAccesser RB = this.ENEMY.getEnemyAccesser(j);
-                RB.setActiveGuage(0);
-                RB.setActiveTimer(0.0f);
-                RB.setActive(false);
+                CharacterAccesser accesser = this.ENEMY.getEnemyAccesser(j);
+                accesser.setActiveGuage(0);
+                accesser.setActiveTimer(0.0f);
+                accesser.setActive(false);
             
                 this.FIELD.setCharaTexureStyle(false, j, "death");
 

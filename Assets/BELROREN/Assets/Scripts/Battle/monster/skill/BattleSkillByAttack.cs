@@ -220,9 +220,9 @@ public class BattleSkillByAttack : MonoBehaviour {
 
         if (ACTIVE_PLAYER) {
             if (this.HAISUI) {
-                int aHpMax = this.PARTY.getPlayerAccesser(ACTIVE_INDEX).getHpMax();
-                int aHp = this.PARTY.getPlayerAccesser(ACTIVE_INDEX).getHP();
-                int add = (int)((aHpMax - aHp) / 4.0f);
+                int hpMax = this.PARTY.getPlayerAccesser(ACTIVE_INDEX).getHpMax();
+                int hp = this.PARTY.getPlayerAccesser(ACTIVE_INDEX).getHP();
+                int add = (int)((hpMax - hp) / 4.0f);
                 return this.PARTY.getPlayerAccesser(ACTIVE_INDEX).getAtk() 
                     + ADD_ATK_VALUE + add;
             } else {
@@ -231,9 +231,9 @@ public class BattleSkillByAttack : MonoBehaviour {
             }
         } else {
             if (this.HAISUI) {
-                int bHpMax = this.ENEMY.getEnemyAccesser(ACTIVE_INDEX).getHpMax();
-                int bHp = this.ENEMY.getEnemyAccesser(ACTIVE_INDEX).getHP();
-                int add = (int)((bHpMax - bHp) / 4.0f);
+                int hpMax = this.ENEMY.getEnemyAccesser(ACTIVE_INDEX).getHpMax();
+                int hp = this.ENEMY.getEnemyAccesser(ACTIVE_INDEX).getHP();
+                int add = (int)((hpMax - hp) / 4.0f);
                 return this.ENEMY.getEnemyAccesser(ACTIVE_INDEX).getAtk() 
                     + ADD_ATK_VALUE + add;
             } else {
