@@ -77,8 +77,8 @@ public class StyleOptionHUDManager : MonoBehaviour {
 	}
 	private void updateTouchSpeedObject( GameObject ButtonObject, int setSpeedLv ){
 
-		bool flag = ButtonObject.GetComponent<ButtonRequester>().updateRequest();
-		if (flag) {
+		bool isTouch = ButtonObject.GetComponent<ButtonRequester>().updateRequest();
+		if (isTouch) {
 			setSpeedButtonAlpha(0.2f);
 			ButtonObject.guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 			OPTION.setSpeedLv(setSpeedLv);
@@ -86,10 +86,10 @@ public class StyleOptionHUDManager : MonoBehaviour {
 	}
 
 	public void updateTouchBGM(){
-		bool flag = ButtonBGMOnOff.GetComponent<ButtonRequester>().updateRequest();
-		if (flag) {
-			bool loadbool = OPTION.getSoundBGM();
-			if(loadbool){
+		bool isTouch = ButtonBGMOnOff.GetComponent<ButtonRequester>().updateRequest();
+		if (isTouch) {
+			bool isPlayBGM = OPTION.getSoundBGM();
+			if(isPlayBGM){
 				OPTION.setBgm(false);
 				ButtonBGMOnOff.guiTexture.texture = ButtonOffTexture;
 				ButtonBGMOnOff.guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0.2f);
@@ -101,11 +101,11 @@ public class StyleOptionHUDManager : MonoBehaviour {
 		}
 	}
 	public void updateTouchSE(){
-		bool flag = ButtonSEOnOff.GetComponent<ButtonRequester>().updateRequest();
-		if (flag) {
+		bool isTouch = ButtonSEOnOff.GetComponent<ButtonRequester>().updateRequest();
+		if (isTouch) {
 
-			bool loadbool = OPTION.getSoundEffect();
-			if(loadbool){
+			bool isPlaySE = OPTION.getSoundEffect();
+			if(isPlaySE){
 				OPTION.setSE(false);
 				ButtonSEOnOff.guiTexture.texture = ButtonOffTexture;
 				ButtonSEOnOff.guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0.2f);
@@ -117,24 +117,22 @@ public class StyleOptionHUDManager : MonoBehaviour {
 		}
 	}
 	public bool updateTouchGiveup(){
-		bool flag = ButtonGiveup.GetComponent<ButtonRequester>().updateRequest();
+		bool isTouch = ButtonGiveup.GetComponent<ButtonRequester>().updateRequest();
 		if(!WindowRetGiveup.active){
-			if(flag){
+			if(isTouch){
 				WindowRetGiveup.SetActiveRecursively(true);
 			}
-			return flag;
+			return isTouch;
 		}else{
 			return false;
 		}
 	}
 	//降参を確認するボタンのYESボタンにタッチされたか監視
 	public bool updateTouchRetGiveupYes(){
-		bool flag = ButtonGiveupYes.GetComponent<ButtonRequester>().updateRequest();
-		return flag;
+		return ButtonGiveupYes.GetComponent<ButtonRequester>().updateRequest();
 	}
 	//降参を確認するボタンのNOボタンにタッチされたか監視
 	public bool updateTouchRetGiveupNo(){
-		bool flag = ButtonGiveupNo.GetComponent<ButtonRequester>().updateRequest();
-		return flag;
+		return ButtonGiveupNo.GetComponent<ButtonRequester>().updateRequest();
 	}
 }

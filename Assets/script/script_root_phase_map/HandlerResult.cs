@@ -10,7 +10,7 @@ public class HandlerResult : MonoBehaviour {
 					const float SUBRICT_RANK_D = 0.8f;
 #endregion
 
-#region inspecter setting
+#region inspector setting
 					public float FeedTime;
 					public float ResultNumReloadTime;
 #endregion
@@ -156,8 +156,7 @@ private void WriteDate() {
     SDS.setOptionSpeed( OPTION.getSpeedLv() );
     SDS.setOptionPlaySE( OPTION.getSoundEffect() );
     SDS.setOptionPlayBGM( OPTION.getSoundBGM() );
-    string[] CODE =OWNER.getDestroyEnemyCode();
-                SDS.setGatyaCodelistAdd( CODE );
+    SDS.setGatyaCodelistAdd( OWNER.getDestroyEnemyCode() );
     int getStage =SDS.getPlayStage();
     int getClear =SDS.getClearStage();
     if(getStage > getClear ) {
@@ -194,25 +193,25 @@ private void setSlotRollRank() {
 }
 private void setBattleRank() {
     StageDataTemplate STAGE =GameObject.FindGameObjectWithTag("StageData").GetComponent<StageDataTemplate>();
-    int getRollNum =OWNER.getBattleCount();
+    int battleCount =OWNER.getBattleCount();
     int encountMax =STAGE.getEncountMax();
     int S =encountMax;
     int A =((int)((encountMax *0.75f)));
     int B =(int)(encountMax *0.5f);
     int C =(int)(encountMax *0.25f);
-    if(getRollNum >= S){
+    if(battleCount >= S){
         TAB.setBattleNumAndRank("Ｓ");
         BattleRankLv = SUBRICT_RANK_S;
     }
-    else if(getRollNum >= A) {
+    else if(battleCount >= A) {
         TAB.setBattleNumAndRank("Ａ");
         BattleRankLv = SUBRICT_RANK_A;
     }
-    else if(getRollNum >= B) {
+    else if(battleCount >= B) {
         TAB.setBattleNumAndRank("Ｂ");
         BattleRankLv = SUBRICT_RANK_B;
     }
-    else if(getRollNum >= C) {
+    else if(battleCount >= C) {
         TAB.setBattleNumAndRank("Ｃ");
         BattleRankLv = SUBRICT_RANK_C;
     }
@@ -225,24 +224,20 @@ private void updateGUIFeed() {
     float _timeRate =Timer /FeedTime;
     float _guiAlpha =GUIFeedAlpha *_timeRate;
     if(Timer < FeedTime) {
-        Color _color =new Color(0.2f ,0.2f ,0.2f ,_guiAlpha);
-        TAB.FeedPaper.guiTexture.color = _color;
+        TAB.FeedPaper.guiTexture.color = new Color(0.2f ,0.2f ,0.2f ,_guiAlpha);
     }
     else {
-        Color _color =new Color(0.2f ,0.2f ,0.2f ,GUIFeedAlpha);
-        TAB.FeedPaper.guiTexture.color = _color;
+        TAB.FeedPaper.guiTexture.color = new Color(0.2f ,0.2f ,0.2f ,GUIFeedAlpha);
     }
 }
 private void updateGUIResultFeed() {
     float _timeRate =Timer /FeedTime;
     float _guiAlpha =GUIFeedAlpha *_timeRate;
     if(Timer < FeedTime) {
-        Color _color =new Color(0.2f ,0.2f ,0.2f ,_guiAlpha);
-        TAB.StyleResult.GetComponent<StyleResultManager>().FeedPaper.guiTexture.color = _color;
+        TAB.StyleResult.GetComponent<StyleResultManager>().FeedPaper.guiTexture.color = new Color(0.2f ,0.2f ,0.2f ,_guiAlpha);
     }
     else {
-        Color _color =new Color(0.2f ,0.2f ,0.2f ,GUIFeedAlpha);
-        TAB.StyleResult.GetComponent<StyleResultManager>().FeedPaper.guiTexture.color = _color;
+        TAB.StyleResult.GetComponent<StyleResultManager>().FeedPaper.guiTexture.color = new Color(0.2f ,0.2f ,0.2f ,GUIFeedAlpha);
     }
 }
 private void updateFieldLight() {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class HandlerSkillUseLobby : MonoBehaviour {
-#region inspcter setting
+#region inspector setting
 					public GameObject Heal1;
 					public GameObject Heal2;
 					public GameObject Heal3;
@@ -81,20 +81,20 @@ public void setLaunch(int getCharaIndex ,string returnFlowName) {
     Phase = 0;
 }
 #endregion
-#region privte call method
+#region private call method
     private bool DoCanSkill() {
         bool isCheck =true;
         bool isDead =PARTY.getPlayerFunction(UseCharaIndex).getIsDead();
         int needSP =DBSKILL.getSp(UseSkillCode);
         int haveSP =PARTY.getPlayerAccesser( UseCharaIndex).getSP();
-        string shaftLabel =DBSKILL.getElement(UseSkillCode);
+        string skillElement =DBSKILL.getElement(UseSkillCode);
         if(isDead ) isCheck = false;
         Debug.Log("isCheck : " + isCheck);
         if(needSP > haveSP) isCheck = false;
         Debug.Log("isCheck : " + isCheck);
-        if(shaftLabel == "スロット") {
+        if(skillElement == "スロット") {
         }
-                                                                                                        else if(shaftLabel == "回復") {
+                                                                                                        else if(skillElement == "回復") {
                                                                                                         }
                                                                                                         else {
             isCheck = false;

@@ -47,8 +47,7 @@ private void updateTalk() {
                                 talkCallSE ++;
                             }
             bool  newLine = false;
-            string charactorcheck =TalkText[ScrollCount];
-            char nextChar =charactorcheck[TalkCount];
+            char nextChar =TalkText[ScrollCount][TalkCount];
             if( nextChar == '@' ) {
                 newLine = true;
             }

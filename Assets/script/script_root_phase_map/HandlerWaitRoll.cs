@@ -1,24 +1,23 @@
 using UnityEngine;
 
 public class HandlerWaitRoll : MonoBehaviour {
-public int TabState =3;
+public int TabState =(int)TabViewManager.TabState.Slot;
 public void updateHandler() {
     updateTabButton();
     GameManager GM =GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
     SlotReelManager SLOT =GM.SlotReel.GetComponent<SlotReelManager>();
     SLOT.updateAutoStopReel();
     SLOT.updateReelRoll();
-    if(TabState == 1) {
+    if(TabState == (int)TabViewManager.TabState.Skill) {
         int getSkillIndex =GM.TabView.GetComponent<TabViewManager>().updateStyleSkillTouchSkill();
         if(getSkillIndex != -1) {
-            int cacheIndex =getSkillIndex;
             string returnCacheFlow =GM.getFlowName();
             HandlerManager HL =GameObject.FindGameObjectWithTag("GameManager").GetComponent<HandlerManager>();
-            HL.SkillUseLobby.GetComponent<HandlerSkillUseLobby>().setLaunch(cacheIndex ,returnCacheFlow );
+            HL.SkillUseLobby.GetComponent<HandlerSkillUseLobby>().setLaunch(getSkillIndex ,returnCacheFlow );
             GM.setFlowByName( "SkillUseLobby");
         }
     }
-    if(TabState == 3) {
+    if(TabState == (int)TabViewManager.TabState.Slot) {
         bool isTouchStop =SLOT.HUDSlotButtonUpdateStop();
         if(isTouchStop ) {
             SLOT.StopCenterReel();
@@ -35,29 +34,29 @@ public void updateHandler() {
 private bool updateTabButton() {
     GameManager GM =GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
     TabViewManager TAB =GM.TabView.GetComponent<TabViewManager>();
-    bool skillD =TAB.updateTabButtonSkill();
-    bool itemD =TAB.updateTabButtonItem();
-    bool slotD =TAB.updateTabButtonSlot();
-    bool optionD =TAB.updateTabButtonOption();
+    bool isTouchSkillButton =TAB.updateTabButtonSkill();
+    bool isTouchItemButton =TAB.updateTabButtonItem();
+    bool isTouchSlotButton =TAB.updateTabButtonSlot();
+    bool isTouchOptionButton =TAB.updateTabButtonOption();
     bool result = true;
-    if(skillD){
+    if(isTouchSkillButton){
         int cache =TabState;
-        TabState=1;
+        TabState=(int)TabViewManager.TabState.Skill;
         ShowStyleSwitch(cache);
     }
-    else if(itemD) {
+    else if(isTouchItemButton) {
         int cache =TabState;
-        TabState=2;
+        TabState=(int)TabViewManager.TabState.Item;
         ShowStyleSwitch(cache);
     }
-    else if(slotD) {
+    else if(isTouchSlotButton) {
         int cache =TabState;
-        TabState=3;
+        TabState=(int)TabViewManager.TabState.Slot;
         ShowStyleSwitch(cache);
     }
-    else if(optionD) {
+    else if(isTouchOptionButton) {
         int cache =TabState;
-        TabState=4;
+        TabState=(int)TabViewManager.TabState.Option;
         ShowStyleSwitch(cache);
     }
     else{
@@ -71,15 +70,15 @@ private void ShowStyleSwitch(int cache) {
         TabViewManager TAB =GM.TabView.GetComponent<TabViewManager>();
         TAB.HideAllStyleHUD();
         switch(TabState) {
-        case 1:
+        case (int)TabViewManager.TabState.Skill:
             TAB.ShowStyleSkill(true);
             break;
-        case 2:
+        case (int)TabViewManager.TabState.Item:
             TAB.ShowStyleItem(true);
             break;
-        case 3:
+        case (int)TabViewManager.TabState.Slot:
             break;
-        case 4:
+        case (int)TabViewManager.TabState.Option:
             TAB.ShowStyleOption(true);
             break;
         }

@@ -1,6 +1,6 @@
 using UnityEngine;
 public class LobbyItemHandlerByAddReel : MonoBehaviour {
-#region inspacter setting
+#region inspector setting
 public string[] ADD_REELCODE_LEFT;
 public string[] ADD_REELCODE_CENTER;
 public string[] ADD_REELCODE_RIGHT;

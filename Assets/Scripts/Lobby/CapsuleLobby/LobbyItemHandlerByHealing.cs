@@ -118,35 +118,35 @@ public class LobbyItemHandlerByHealing : MonoBehaviour {
 	}
 	
 	private int getMinHpCharaIndex(){
-		int maxIndex = 0;
-		int maxHp = 999;
+		int minIndex = 0;
+		int minHp = 999;
 		for(int i = 0; i < PARTY.Player.Length; i++){
 			bool isDead = PARTY.getPlayerFunction(i).getIsDead();
 			if(!isDead){
 				CharacterAccesser chara = PARTY.getPlayerAccesser(i);
-				if(chara.getHP() <= maxHp){
-					maxIndex = i;
-					maxHp = chara.getHP();
+				if(chara.getHP() <= minHp){
+					minIndex = i;
+					minHp = chara.getHP();
 				}
 			}
 		}
-		return maxIndex;
+		return minIndex;
 	}
 	
 	private int getMinSpCharaIndex(){
-		int maxIndex = 0;
-		int maxSp = 999;
+		int minIndex = 0;
+		int minSp = 999;
 		for(int i = 0; i < PARTY.Player.Length; i++){
 			bool isDead = PARTY.getPlayerFunction(i).getIsDead();
 			if(!isDead){
 				CharacterAccesser chara = PARTY.getPlayerAccesser(i);
-				if(chara.getSP() <= maxSp){
-					maxIndex = i;
-					maxSp = chara.getSP();
+				if(chara.getSP() <= minSp){
+					minIndex = i;
+					minSp = chara.getSP();
 				}
 			}
 		}
-		return maxIndex;
+		return minIndex;
 	}
 
 

@@ -36,8 +36,7 @@ public class LobbySkillHandlerByGetgold : MonoBehaviour {
 
 
 	public void SkillProccess(){
-		int nowMoney = OWNER.getMoney();
-		OWNER.setMoney(nowMoney+GET_MONEY_VALUE);
+		OWNER.setMoney(OWNER.getMoney()+GET_MONEY_VALUE);
 	}
 
 

@@ -109,8 +109,7 @@ public class LobbySkillHandlerByHealing : MonoBehaviour {
 			CharacterFunction func = PARTY.getPlayerFunction(i);
 			bool isDead = func.getIsDead();
 			if(!isDead){
-				int nowHp = chara.getHP();
-				chara.setHP(nowHp+HEAL_VALUE);
+				chara.setHP(chara.getHP()+HEAL_VALUE);
 			}
 		}
 		TAB.updateStyleSkillIcon();
@@ -119,8 +118,7 @@ public class LobbySkillHandlerByHealing : MonoBehaviour {
 	private void SkillProccessBySingleHeal(){
 		int minHpIndex = getMinHpCharacterIndex();
 		CharacterAccesser chara = PARTY.getPlayerAccesser(minHpIndex);
-		int nowHp = chara.getHP();
-		chara.setHP(nowHp+HEAL_VALUE);
+		chara.setHP(chara.getHP()+HEAL_VALUE);
 		TAB.updateStyleSkillIcon();
 	}
 
@@ -135,21 +133,21 @@ public class LobbySkillHandlerByHealing : MonoBehaviour {
 	}
 
 	private int getMinHpCharacterIndex(){
-		int tempIndex = 0;
-		float tempResult = 1.0f;
+		int minIndex = 0;
+		float minHpRate = 1.0f;
 		for(int i = 0; i < PARTY.Player.Length; i++){
 			CharacterAccesser chara = PARTY.getPlayerAccesser(i);
 			CharacterFunction func = PARTY.getPlayerFunction(i);
 			bool isDead = func.getIsDead();
 			if(!isDead){
 				float nowResult = (float)chara.getHP()/(float)chara.getHpMax();
-				if(nowResult <= tempResult){
-					tempIndex = i;
-					tempResult = nowResult;
+				if(nowResult <= minHpRate){
+					minIndex = i;
+					minHpRate = nowResult;
 				}
 			}
 		}
-		return tempIndex;
+		return minIndex;
 	}
 
 	void Start () {

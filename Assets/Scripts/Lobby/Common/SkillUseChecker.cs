@@ -9,12 +9,12 @@ public class SkillUseChecker : MonoBehaviour {
 		string skillCode = ac.getSkillCode();
 		int skillUseSp = data.getSp(skillCode);
 		string skillElement = data.getElement(skillCode);
-		bool flag = true;
+		bool canUse = true;
 		if(isDead){
-			flag = false;
+			canUse = false;
 		}
 		if(skillUseSp > nowSp){
-			flag = false;
+			canUse = false;
 		}
 		bool match = false;
 		for(int i = 0; i < elementList.Length; i++){
@@ -23,9 +23,9 @@ public class SkillUseChecker : MonoBehaviour {
 			}
 		}
 		if(!match){
-			flag = false;
+			canUse = false;
 		}
-		return flag;
+		return canUse;
 	}
 
 

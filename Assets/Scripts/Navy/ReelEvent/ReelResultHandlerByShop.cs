@@ -132,7 +132,7 @@ public class ReelResultHandlerByShop : MonoBehaviour {
 	void resultEffectByAddParam( int getHitNum){
 
 		int deadNum = getDeadNum();
-		int[] healPosPy = new int[PARTY.Player.Length -deadNum];
+		int[] healNum = new int[PARTY.Player.Length -deadNum];
 		Vector3[] posList = new Vector3[PARTY.Player.Length - deadNum];
 
 		int index = 0;
@@ -147,23 +147,23 @@ public class ReelResultHandlerByShop : MonoBehaviour {
 
 				switch( getHitNum ){
 				case 1:
-					healPosPy[index] = (int)(param * ADD_VALUE_LV[0]);
+					healNum[index] = (int)(param * ADD_VALUE_LV[0]);
 					break;
 				case 2:
-					healPosPy[index] = (int)(param * ADD_VALUE_LV[1]);
+					healNum[index] = (int)(param * ADD_VALUE_LV[1]);
 					break;
 				case 3:
-					healPosPy[index] = (int)(param * ADD_VALUE_LV[2]);
+					healNum[index] = (int)(param * ADD_VALUE_LV[2]);
 					break;
 				}
-				if(healPosPy[index] < 1){
-					healPosPy[index] = 1;
+				if(healNum[index] < 1){
+					healNum[index] = 1;
 				}
 				posList[index] = FIELD.PolyPlayerBox[i].transform.position;
 				index++;
 			}
 		}
-		FIELD.CreateHeal(healPosPy,posList);
+		FIELD.CreateHeal(healNum,posList);
 	}
 
 	//ハンドラの結果  アイテム増やす処理

@@ -175,8 +175,8 @@ public class HandlerByWaitLobby : MonoBehaviour
     /// </summary>
     private void updateByOptionTab()
     {
-        GameObject effectWindow = TAB.StyleOptionHUD.GetComponent<StyleOptionHUDManager>().WindowRetGiveup;
-        if (effectWindow.active == false)//効果処理無しの状態
+        GameObject retGiveupWindow = TAB.StyleOptionHUD.GetComponent<StyleOptionHUDManager>().WindowRetGiveup;
+        if (retGiveupWindow.active == false)//効果処理無しの状態
         {
             TAB.updateStyleOptionSpeedTouch();//速度変更タッチ
             TAB.updateStyleOptionSETouch();//SE効果タッチ
@@ -227,9 +227,9 @@ public class HandlerByWaitLobby : MonoBehaviour
         {
             if (IsRoll == false)//リール実行でない場合
             {
-                int cache = TabState;
+                int prevTabState = TabState;
                 TabState = (int)TabViewManager.TabState.Skill;
-                ShowStyleSwitch(cache);
+                ShowStyleSwitch(prevTabState);
             }
 
         }
@@ -237,25 +237,25 @@ public class HandlerByWaitLobby : MonoBehaviour
         {
             if (IsRoll == false)//リール実行でない場合
             {
-                int cache = TabState;
+                int prevTabState = TabState;
                 TabState = (int)TabViewManager.TabState.Item;
-                ShowStyleSwitch(cache);
+                ShowStyleSwitch(prevTabState);
             }
 
         }
         else if (isTouchSlotButton == true)
         {
-            int cache = TabState;
+            int prevTabState = TabState;
             TabState = (int)TabViewManager.TabState.Slot;
-            ShowStyleSwitch(cache);
+            ShowStyleSwitch(prevTabState);
         }
         else if (isTouchOptionButton == true)
         {
             if (IsRoll == false)//リール実行でない場合
             {
-                int cache = TabState;
+                int prevTabState = TabState;
                 TabState = (int)TabViewManager.TabState.Option;
-                ShowStyleSwitch(cache);
+                ShowStyleSwitch(prevTabState);
             }
         }
         else
@@ -271,10 +271,10 @@ public class HandlerByWaitLobby : MonoBehaviour
     /// <summary>
     /// ハンドラのタブ状態に応じてTabViewの見た目を切り替える
     /// </summary>
-    /// <param name="cache">遷移前ステータス番号</param>
-    private void ShowStyleSwitch(int cache)
+    /// <param name="prevTabState">遷移前ステータス番号</param>
+    private void ShowStyleSwitch(int prevTabState)
     {
-        if (TabState != cache)
+        if (TabState != prevTabState)
         {
             TAB.HideAllStyleHUD();
             switch (TabState)

@@ -81,8 +81,7 @@ public class HandlerGameClear : MonoBehaviour
                 Phase++;
                 break;
             case 5:
-                bool returnEndMotion = GEN.getEndMotion();
-                if (returnEndMotion == true)
+                if (GEN.getEndMotion() == true)
                 {
                     Phase++;
                 }

@@ -158,8 +158,7 @@ public class HandlerGameOver : MonoBehaviour
 
         if (Timer < FeedTime)
         {
-            Color col = new Color(0.2f, 0.2f, 0.2f, whiteAlpha);
-            TAB.FeedPaper.guiTexture.color = col;
+            TAB.FeedPaper.guiTexture.color = new Color(0.2f, 0.2f, 0.2f, whiteAlpha);
         }
         
     }
@@ -179,8 +178,7 @@ public class HandlerGameOver : MonoBehaviour
         {
             for (int i = 0; i < FIELD.FieldLight.Length; i++)
             {
-                float lightPower = FIELD.getFIeldLightIntensity(i) * ratio;
-                FIELD.FieldLight[i].light.intensity = lightPower;
+                FIELD.FieldLight[i].light.intensity = FIELD.getFIeldLightIntensity(i) * ratio;
             }
         }
 

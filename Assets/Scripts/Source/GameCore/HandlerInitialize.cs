@@ -100,13 +100,11 @@ public class HandlerInitialize : MonoBehaviour
 
         if (Timer < FeedTime)
         {
-            Color col = new Color(0.2f, 0.2f, 0.2f, whiteAlpha);
-            TAB.FeedPaper.guiTexture.color = col;
+            TAB.FeedPaper.guiTexture.color = new Color(0.2f, 0.2f, 0.2f, whiteAlpha);
         }
         else
         {
-            Color col = new Color(0.2f, 0.2f, 0.2f, 0f);
-            TAB.FeedPaper.guiTexture.color = col;
+            TAB.FeedPaper.guiTexture.color = new Color(0.2f, 0.2f, 0.2f, 0f);
         }
 
     }
@@ -123,8 +121,7 @@ public class HandlerInitialize : MonoBehaviour
         {
             for (int i = 0; i < FIELD.FieldLight.Length; i++)
             {
-                float lightPower = FIELD.getFIeldLightIntensity(i) * ratio;
-                FIELD.FieldLight[i].light.intensity = lightPower;
+                FIELD.FieldLight[i].light.intensity = FIELD.getFIeldLightIntensity(i) * ratio;
             }
         }
         else

@@ -61,9 +61,9 @@ public class HandlerItemUseLobby : MonoBehaviour
         TAB.updateTextureItemIcon();
 
         //参照する
-        DatabaseItem item = GameObject.FindGameObjectWithTag("DbItem").GetComponent<DatabaseItem>();
-        ItemName = item.getName(ItemCode);
-        string elementCache = item.getElement(ItemCode);
+        DatabaseItem dItem = GameObject.FindGameObjectWithTag("DbItem").GetComponent<DatabaseItem>();
+        ItemName = dItem.getName(ItemCode);
+        string elementCache = dItem.getElement(ItemCode);
 
         /*存在確認*/
         if (elementCache == "回復")//回復

@@ -34,8 +34,7 @@ public class HandlerReelResult : MonoBehaviour
     /// </summary>
     public void updateHandler()
     {
-        int phase = Phase;
-        switch (phase)
+        switch (Phase)
         {
             case 0://結果状態を得る
                 string[] result = SLOT.getReelCombination();
