@@ -170,16 +170,13 @@ public class DatabaseCharacter : MonoBehaviour {
 	
 	//----------------GET PLAYER DATA-------------------
 	public Texture getTexStand(string code) {
-		string pass = "CharacterTexture/" + code + "_stand";
-		return (Texture)Resources.Load(pass);
+		return (Texture)Resources.Load("CharacterTexture/" + code + "_stand");
 	}
 	public Texture getTexAction(string code) {
-		string pass = "CharacterTexture/" + code + "_action";
-		return (Texture)Resources.Load(pass);
+		return (Texture)Resources.Load("CharacterTexture/" + code + "_action");
 	}
 	public Texture getTexDeath(string code) {
-		string pass = "CharacterTexture/" + code + "_death";
-		return (Texture)Resources.Load(pass);
+		return (Texture)Resources.Load("CharacterTexture/" + code + "_death");
 	}
 	public int getID(string code) {
 		return (int)ID[code];

@@ -13,46 +13,46 @@ public class DatabaseReel : MonoBehaviour {
 		TEXTURE = new Hashtable();
 		
 		//スロットの絵柄データベースの登録
-		int num = 0;
-		AddData("none", num);							//未使用時の代替画像
-		num = 1;
-		AddData("suka", num);							//スカ
-		num = 2;
-		AddData("encount", num);						//エンカウント
-		num = 3;
-		AddData("smallmoney", num);						//小金
-		num = 4;
-		AddData("bigmoney", num);						//大金
-		num = 5;
-		AddData("yadoya", num);							//宿屋
-		num = 6;
-		AddData("chapel", num);							//教会
-		num = 7;
-		AddData("potion", num);							//ポーション
-		num = 8;
-		AddData("etel", num);							//エーテル
-		num = 9;
-		AddData("levelup", num);						//レベルアップ
-		num = 10;
-		AddData("clear", num);							//クリア
-		num = 11;
-		AddData("leveldown", num);						//レベルダウン
-		num = 12;
-		AddData("weapon", num);							//武器屋
-		num = 13;
-		AddData("shield", num);							//防具屋
-		num = 14;
-		AddData("shoose", num);							//靴屋
-		num = 15;
-		AddData("meet", num);							//肉屋
-		num = 16;
-		AddData("magic", num);							//魔法屋
-		num = 17;
-		AddData("gatya", num);							//ガチャ
-		num = 18;
-		AddData("potionshop", num);						//ポーション売り場
-		num = 19;
-		AddData("etelshop", num);						//エーテル売り場
+		int index = 0;
+		AddData("none", index);							//未使用時の代替画像
+		index = 1;
+		AddData("suka", index);							//スカ
+		index = 2;
+		AddData("encount", index);						//エンカウント
+		index = 3;
+		AddData("smallmoney", index);					//小金
+		index = 4;
+		AddData("bigmoney", index);						//大金
+		index = 5;
+		AddData("yadoya", index);						//宿屋
+		index = 6;
+		AddData("chapel", index);						//教会
+		index = 7;
+		AddData("potion", index);						//ポーション
+		index = 8;
+		AddData("etel", index);							//エーテル
+		index = 9;
+		AddData("levelup", index);						//レベルアップ
+		index = 10;
+		AddData("clear", index);						//クリア
+		index = 11;
+		AddData("leveldown", index);					//レベルダウン
+		index = 12;
+		AddData("weapon", index);						//武器屋
+		index = 13;
+		AddData("shield", index);						//防具屋
+		index = 14;
+		AddData("shoose", index);						//靴屋
+		index = 15;
+		AddData("meet", index);							//肉屋
+		index = 16;
+		AddData("magic", index);						//魔法屋
+		index = 17;
+		AddData("gatya", index);						//ガチャ
+		index = 18;
+		AddData("potionshop", index);					//ポーション売り場
+		index = 19;
+		AddData("etelshop", index);						//エーテル売り場
 	}
 	
 	private void AddData(string code, int index)

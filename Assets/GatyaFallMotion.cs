@@ -17,14 +17,7 @@ public class GatyaFallMotion : MonoBehaviour
 	
 	private void Awake() 
 	{
-		float x = GROUND_X;
-		
-		float y = GROUND_Y + FallDistance;
-		
-		float z = GROUND_Z;
-		
-		
-		transform.localPosition = new Vector3(x,y,z);
+		transform.localPosition = new Vector3(GROUND_X,GROUND_Y + FallDistance,GROUND_Z);
 		isLaunch = true;
 	}
 	
@@ -82,7 +75,7 @@ public class GatyaFallMotion : MonoBehaviour
 		else {
 			
 			transform.rotation.eulerAngles.Set(0,0,0);
-			transform.localPosition = new Vector3(0,GROUND_Y,0);
+			transform.localPosition = new Vector3(GROUND_X,GROUND_Y,GROUND_Z);
 			Timer = 0;
 			
 			return true;
@@ -115,7 +108,7 @@ public class GatyaFallMotion : MonoBehaviour
 		}
 		else {
 			
-			transform.localPosition = new Vector3(0,GROUND_Y,0);
+			transform.localPosition = new Vector3(GROUND_X,GROUND_Y,GROUND_Z);
 			Timer = 0;
 			
 			return true;

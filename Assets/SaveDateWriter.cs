@@ -59,8 +59,7 @@ public class SaveDateWriter : MonoBehaviour {
 	//セーブデータを読み込む
 	public void SaveDateLoad(){
 		
-		int isSave = PlayerPrefs.GetInt("DateIsSave");
-		if (isSave == 1){
+		if (PlayerPrefs.GetInt("DateIsSave") == 1){
 			for (int i=0;i<Var.GAME_PLAYER_CODE.Length;i++){
 				Var.GAME_PLAYER_CODE[i] = PlayerPrefs.GetString("DatePlayerCode" + i);
 			}
@@ -103,8 +102,7 @@ public class SaveDateWriter : MonoBehaviour {
 	}
 	
 	public bool getIsSaveData(){
-		int isSave = PlayerPrefs.GetInt("DateIsSave");
-		if (isSave == 1){
+		if (PlayerPrefs.GetInt("DateIsSave") == 1){
 			return true;
 		}else{
 			return false;

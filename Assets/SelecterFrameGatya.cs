@@ -459,8 +459,7 @@ public class SelecterFrameGatya : MonoBehaviour
 		SaveDataShip saveship = GameObject.FindGameObjectWithTag("SaveData").GetComponent<SaveDataShip>();
 		
 		GUINumberViewer viewer = NumGatyaChicket.GetComponent<GUINumberViewer>();
-		int num = saveship.getGatyaChikectNum();
-		viewer.updateNumber(num);
+		viewer.updateNumber(saveship.getGatyaChikectNum());
 	}
 	
 	public void updateSoulNum() 
@@ -468,8 +467,7 @@ public class SelecterFrameGatya : MonoBehaviour
 		SaveDataShip saveship = GameObject.FindGameObjectWithTag("SaveData").GetComponent<SaveDataShip>();
 		
 		GUINumberViewer viewer = NumSoul.GetComponent<GUINumberViewer>();
-		int num = saveship.getGatyaCodelistLength();
-		viewer.updateNumber(num);
+		viewer.updateNumber(saveship.getGatyaCodelistLength());
 	}
 	
 	public void updateMoneyNum() 
@@ -477,8 +475,7 @@ public class SelecterFrameGatya : MonoBehaviour
 		SaveDataShip saveship = GameObject.FindGameObjectWithTag("SaveData").GetComponent<SaveDataShip>();
 		
 		GUINumberViewer viewer = NumMoney.GetComponent<GUINumberViewer>();
-		int num = saveship.getMoney();
-		viewer.updateNumber(num);
+		viewer.updateNumber(saveship.getMoney());
 	}
 
 }

@@ -105,8 +105,7 @@ public class StageDataTemplate : MonoBehaviour {
 	}
 
 	void DebugCheckReelCode() {
-		int _chk = getReelLevelLength();
-		if(_chk <=0) {
+		if(getReelLevelLength() <=0) {
 			Debug.LogError("ReelLengthShort");
 		}
 

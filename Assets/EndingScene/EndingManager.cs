@@ -765,10 +765,9 @@ public class EndingManager : MonoBehaviour {
 			
 			//フェードアウトする
 			if (PhaseTimer < FeedOutTime){
-				float pasokon = PhaseTimer / FeedOutTime;	//時間割合
-				float get = 1 * pasokon;				//不透明度割合
-				Color tes = new Color(0.12f,0.12f,0.12f,get);
-				Kuromaku.renderer.material.color = tes;
+				float ratio = PhaseTimer / FeedOutTime;	//時間割合
+				float alpha = 1 * ratio;				//不透明度割合
+				Kuromaku.renderer.material.color = new Color(0.12f,0.12f,0.12f,alpha);
 			}else{
 				PhaseTimer = 0f;
 				Kuromaku.renderer.material.color = 
@@ -781,10 +780,9 @@ public class EndingManager : MonoBehaviour {
 						
 			//フェードインする
 			if (PhaseTimer < FeedOutTime){
-				float pasokon = PhaseTimer / FeedOutTime;	//時間割合
-				float get = 1 - 1 * pasokon;				//不透明度割合
-				Color tes = new Color(0.12f,0.12f,0.12f,get);
-				Kuromaku.renderer.material.color = tes;
+				float ratio = PhaseTimer / FeedOutTime;	//時間割合
+				float alpha = 1 - 1 * ratio;				//不透明度割合
+				Kuromaku.renderer.material.color = new Color(0.12f,0.12f,0.12f,alpha);
 			}else{
 				PhaseTimer = 0f;
 				Kuromaku.renderer.material.color = 
@@ -831,13 +829,13 @@ public class EndingManager : MonoBehaviour {
 				
 				
 			if (MotionTimer < MotionKururiTime){
-				float pasokon = MotionTimer / MotionKururiTime;
+				float ratio = MotionTimer / MotionKururiTime;
 				
-				float get1 = MotionRecordRotation.x;
-				float get2 = MotionRecordRotation.y + (180f * (pasokon));
-				float get3 = MotionRecordRotation.z;
+				float rotX = MotionRecordRotation.x;
+				float rotY = MotionRecordRotation.y + (180f * (ratio));
+				float rotZ = MotionRecordRotation.z;
 				
-				MotionObject.transform.rotation = Quaternion.Euler(new Vector3(get1,get2,get3));
+				MotionObject.transform.rotation = Quaternion.Euler(new Vector3(rotX,rotY,rotZ));
 				
 			}else{
 				MotionTimer = 0f;
@@ -857,27 +855,27 @@ public class EndingManager : MonoBehaviour {
 			if (MotionTimer < MotionJumpTime){
 				//上に上昇する
 				
-				float pasokon = MotionTimer / MotionJumpTime;
-				float shouldMove = MotionJumpDistance * (pasokon);
+				float ratio = MotionTimer / MotionJumpTime;
+				float shouldMove = MotionJumpDistance * (ratio);
 				
 				
-				float get1 = MotionRecordPosition.x;
-				float get2 = MotionRecordPosition.y + shouldMove;
-				float get3 = MotionRecordPosition.z;
+				float posX = MotionRecordPosition.x;
+				float posY = MotionRecordPosition.y + shouldMove;
+				float posZ = MotionRecordPosition.z;
 				
-				MotionObject.transform.position = new Vector3(get1,get2,get3);
+				MotionObject.transform.position = new Vector3(posX,posY,posZ);
 				
 			}else if (MotionTimer < MotionJumpTime * 2f){
 				//下に下降する
-				float pasokon = (MotionTimer - MotionJumpTime)/ MotionJumpTime;
-				float shouldMove = MotionJumpDistance * (pasokon);
+				float ratio = (MotionTimer - MotionJumpTime)/ MotionJumpTime;
+				float shouldMove = MotionJumpDistance * (ratio);
 				
 				
-				float get1 = MotionRecordPosition.x;
-				float get2 = MotionRecordPosition.y + MotionJumpDistance;
-				float get3 = MotionRecordPosition.z;
+				float posX = MotionRecordPosition.x;
+				float posY = MotionRecordPosition.y + MotionJumpDistance;
+				float posZ = MotionRecordPosition.z;
 				
-				MotionObject.transform.position = new Vector3(get1,get2 - shouldMove,get3);			
+				MotionObject.transform.position = new Vector3(posX,posY - shouldMove,posZ);			
 			}else{
 				MotionTimer = 0f;
 				MotionDoing = false;
@@ -911,8 +909,7 @@ public class EndingManager : MonoBehaviour {
 				
 				bool isReturn = false;
 				
-				string test = TalkText;
-				char getChar = test[TalkCount];
+				char getChar = TalkText[TalkCount];
 				
 				if (getChar == '@'){
 					isReturn = true;

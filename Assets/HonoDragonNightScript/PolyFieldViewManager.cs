@@ -202,36 +202,36 @@ public class PolyFieldViewManager : MonoBehaviour {
 	public void setCharaTexureStyle(bool player, int index, string getStyle) {
 		
 		// Get Managers.
-		PartyManager    script1 = this.PartyManager.GetComponent<PartyManager>();
-		EnemyManager    script2 = this.EnemyManager.GetComponent<EnemyManager>();
-		CharacterAccesser script3;
-		PolyPlaneClip script4 = null;
+		PartyManager    partyData = this.PartyManager.GetComponent<PartyManager>();
+		EnemyManager    enemyData = this.EnemyManager.GetComponent<EnemyManager>();
+		CharacterAccesser accesser;
+		PolyPlaneClip dataClip = null;
 		
 		// Get Player / Enemy.
 		if (player) {
-			script3 = script1.getPlayerAccesser(index);
-			script4 = PolyPlayerBox[index].GetComponent<PolyPlaneClip>();
+			accesser = partyData.getPlayerAccesser(index);
+			dataClip = PolyPlayerBox[index].GetComponent<PolyPlaneClip>();
 		} else {
-			script3 = script2.getEnemyAccesser(index);
-			script4 = PolyEnemyBox[index].GetComponent<PolyPlaneClip>();
+			accesser = enemyData.getEnemyAccesser(index);
+			dataClip = PolyEnemyBox[index].GetComponent<PolyPlaneClip>();
 		}
 		
 		// Check Style.
 		switch (getStyle) {
 			
 			case ("stand"):
-				script4.Front.renderer.material.mainTexture = script3.getTextureStand();
-				script4.Back.renderer.material.mainTexture = script3.getTextureStand();
+				dataClip.Front.renderer.material.mainTexture = accesser.getTextureStand();
+				dataClip.Back.renderer.material.mainTexture = accesser.getTextureStand();
 				break;
 			
 			case ("action"):
-				script4.Front.renderer.material.mainTexture = script3.getTextureAction();
-				script4.Back.renderer.material.mainTexture = script3.getTextureAction();
+				dataClip.Front.renderer.material.mainTexture = accesser.getTextureAction();
+				dataClip.Back.renderer.material.mainTexture = accesser.getTextureAction();
 				break;
 			
 			case ("death"):
-				script4.Front.renderer.material.mainTexture = script3.getTextureDeath();
-				script4.Back.renderer.material.mainTexture = script3.getTextureDeath();
+				dataClip.Front.renderer.material.mainTexture = accesser.getTextureDeath();
+				dataClip.Back.renderer.material.mainTexture = accesser.getTextureDeath();
 				break;
 		}
 		

@@ -65,8 +65,7 @@ public class PolyMotionFallAndBound : MonoBehaviour {
 				float posX = gameObject.transform.position.x;
 				float posZ = gameObject.transform.position.z;
 				float posY = this.GroundY;
-				Vector3 GroundPos = new Vector3(posX, posY, posZ);
-				gameObject.transform.position = GroundPos;
+				gameObject.transform.position = new Vector3(posX, posY, posZ);
 				gameObject.transform.rotation = Quaternion.Euler(new Vector3(0,0,0));
 			}
 		}
@@ -79,8 +78,7 @@ public class PolyMotionFallAndBound : MonoBehaviour {
 		float posX = gameObject.transform.position.x;
 		float posZ = gameObject.transform.position.z;
 		float posY = RecPosition.y - workLength * percent;
-		Vector3 TmpPosition = new Vector3(posX, posY,posZ);
-		gameObject.transform.position = TmpPosition;
+		gameObject.transform.position = new Vector3(posX, posY, posZ);
 	}
 	
 	// Update By Bound Up.
@@ -98,8 +96,7 @@ public class PolyMotionFallAndBound : MonoBehaviour {
 		float posX = gameObject.transform.position.x;
 		float posZ = gameObject.transform.position.z;
 		float posY = GroundY+UpDistance;
-		Vector3 TmpPosition = new Vector3(posX, posY,posZ);
-		gameObject.transform.position = TmpPosition;
+		gameObject.transform.position = new Vector3(posX, posY, posZ);
 	}
 	
 	// Update By Bound Down.
@@ -110,7 +107,6 @@ public class PolyMotionFallAndBound : MonoBehaviour {
 		float posX = gameObject.transform.position.x;
 		float posZ = gameObject.transform.position.z;
 		float posY = GroundY + BoundDistance - DownDistance;
-		Vector3 TmpPosition = new Vector3(posX, posY,posZ);
-		gameObject.transform.position = TmpPosition;
+		gameObject.transform.position = new Vector3(posX, posY, posZ);
 	}
 }

@@ -7,9 +7,7 @@ public class ReqMaterial : MonoBehaviour {
 	// Awake Start Method.
 	void Awake () {
 		// Material Create.
-		Shader getShader   = this.UseMateralShader.shader;
-		Material mateDraft = new Material(getShader);
-		gameObject.renderer.material = mateDraft;
+		gameObject.renderer.material = new Material(this.UseMateralShader.shader);
 	}
 	
 }

@@ -609,8 +609,7 @@ public class EngekiManager : MonoBehaviour {
 			if(PhaseTimer < FeedOutTime){
 				float tmp = (PhaseTimer/FeedOutTime);
 				float alpha = 1.0f * tmp;
-				Color col = new Color(0.12f,0.12f,0.12f,alpha);
-				Kuromaku.renderer.material.color = col;
+				Kuromaku.renderer.material.color = new Color(0.12f,0.12f,0.12f,alpha);
 			}else{
 				Kuromaku.renderer.material.color = new Color(0.12f,0.12f,0.12f,1.0f);
 				FeedOut = true;
@@ -625,8 +624,7 @@ public class EngekiManager : MonoBehaviour {
 			if(PhaseTimer < FeedOutTime){
 				float tmp = (PhaseTimer/FeedOutTime);
 				float alpha = 1.0f - 1.0f * tmp;
-				Color col = new Color(0.12f,0.12f,0.12f,alpha);
-				Kuromaku.renderer.material.color = col;
+				Kuromaku.renderer.material.color = new Color(0.12f,0.12f,0.12f,alpha);
 			}else{
 				Kuromaku.renderer.material.color = new Color(0.12f,0.12f,0.12f,0.0f);
 				FeedIn = true;
@@ -867,12 +865,12 @@ public class EngekiManager : MonoBehaviour {
 				}else{
 					talkCallSE++;
 				}
-				bool sw = false;
+				bool isReturn = false;
 				char c = TalkText[TalkCount];
 				if(c == '@'){
-					sw = true;
+					isReturn = true;
 				}
-				if(sw){
+				if(isReturn){
 					NowViewText += "\n";
 				}else{
 					NowViewText += c.ToString();

@@ -7,8 +7,7 @@ public class TitleManager : MonoBehaviour {
 	void Start () {
 		DatabaseCharacter DBC = GameObject.FindGameObjectWithTag("DbChara").GetComponent<DatabaseCharacter>();
 		for(int i=0; i<RollerCharacter.Length; i++) {
-			string code = getCharacterCode();
-			Texture TX = DBC.getTexStand(code);
+			Texture TX = DBC.getTexStand(getCharacterCode());
 			RollerCharacter[i].renderer.material.mainTexture = TX;
 		}		
 	}

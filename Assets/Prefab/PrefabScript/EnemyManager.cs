@@ -116,12 +116,11 @@ public class EnemyManager : MonoBehaviour
 	//プールから選択
 	private string[] getChoiceEnemyPool (int getEncountLV)
 	{
-		int getNum = getEncountLV;
 		string[][] getEnemyPool = null;
 		StageDataTemplate StageData = GameObject.FindGameObjectWithTag ("StageData").GetComponent<StageDataTemplate> ();
 		
 		//エンカウントレベルからエネミープールを取得
-		switch (getNum) {
+		switch (getEncountLV) {
 		case 1:
 			getEnemyPool = StageData.Lv1EnemyPool;
 			break;
@@ -141,10 +140,8 @@ public class EnemyManager : MonoBehaviour
 		int selectIndex = Random.Range (0, getLength);
 		
 		//呼び出す敵コードリストを取得
-		string[] getEnemyCodeList = getEnemyPool [selectIndex];
-		
 		//このセレクト完了から、敵の表示、敵の数値設定へ移る
-		return getEnemyCodeList;
+		return getEnemyPool [selectIndex];
 	}
 
 	//パラメーターセット

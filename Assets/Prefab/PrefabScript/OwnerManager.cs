@@ -187,18 +187,18 @@ public class OwnerManager : MonoBehaviour
 	//1体ずつコードのリストを作る
 	private void setAddDestroyEnemyCodeByOne (string code)
 	{
-		bool frag = true;
+		bool isFull = true;
 		//空枠があったらそこに入れスルー
 		for (int i = 0; i < DestroyEnemyCode.Length; i++) {
 			if (DestroyEnemyCode [i] == null) {
 				DestroyEnemyCode [i] = code;
-				frag = false;
+				isFull = false;
 				break;
 			}
 		}
 		
 		//なかったら要素変換
-		if (frag) {
+		if (isFull) {
 			string[] tmpDestroyEnemyCode = new string[DestroyEnemySaveNum];
 			for (int i = 0; i < tmpDestroyEnemyCode.Length - 1; i++) {
 				tmpDestroyEnemyCode [i] = DestroyEnemyCode [i + 1];

@@ -65,10 +65,8 @@ public class PartyManager : MonoBehaviour
 	public int getActiveCharaIndex ()
 	{
 		for (int i=0; i<Player.Length; i++) {
-			//フラグ取得
-			bool flag = Player [i].GetComponent <PlayerManager> ().getCompAccesser ().getActive ();
 			//フラグ立っていればインデックスを返す
-			if (flag == true) {
+			if (Player [i].GetComponent <PlayerManager> ().getCompAccesser ().getActive () == true) {
 				return i;
 			}
 		}

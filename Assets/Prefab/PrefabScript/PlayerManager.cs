@@ -23,13 +23,11 @@ public class PlayerManager : MonoBehaviour
 	//初期ジョブを代入
 	public void setInitJob (string getCharacterCode)
 	{
-		//プレイヤーにコードを代入
-		string Code = getCharacterCode;
 		//コンポーネントを取得
 		CharacterAccesser s_CharacterAccesser = Parameter.GetComponent<CharacterAccesser> ();
 		CharacterFunction s_CharacterFunction = Parameter.GetComponent<CharacterFunction> ();
 		//DB数値を代入
-		s_CharacterFunction.ParameterInitFromDB (Code, true, false);
+		s_CharacterFunction.ParameterInitFromDB (getCharacterCode, true, false);
 		s_CharacterAccesser.setSP (s_CharacterAccesser.getSpMax ());
 		s_CharacterAccesser.setHP (s_CharacterAccesser.getHpMax ());
 		//フラグをオフにしたり、数値を初期化

@@ -99,11 +99,7 @@ public class SlotReelManager : MonoBehaviour {
             quantity = 1;
         }
 
-        string set = getB;
-
-        string[] combination = { string.Empty + quantity, set };
-
-        return combination;
+        return new string[] { string.Empty + quantity, getB };
     }
     public void updateAutoStopReel() {
         GetComponent<SlotReelAutoStop>().updateAutoStop();
@@ -154,12 +150,10 @@ public class SlotReelManager : MonoBehaviour {
         }
     }
     public bool HUDSlotButtonUpdateRoll() {
-        bool isTouch = this.HUDButton.GetComponent<SlotButtonHUDManager>().updateRollButton();
-        return isTouch;
+        return this.HUDButton.GetComponent<SlotButtonHUDManager>().updateRollButton();
     }
     public bool HUDSlotButtonUpdateStop() {
-        bool isTouch = this.HUDButton.GetComponent<SlotButtonHUDManager>().updateStopButton();
-        return isTouch;
+        return this.HUDButton.GetComponent<SlotButtonHUDManager>().updateStopButton();
     }
     #endregion
 

@@ -17,9 +17,9 @@ public class StyleBossBattleHUDManager : MonoBehaviour {
     public bool updateTouchSkill() {
         return updateTouchCommand( ButtonSkill );
     }
-    private bool updateTouchCommand( GameObject getObejct ) {
+    private bool updateTouchCommand( GameObject button ) {
         if ( CommandSelectWindow.active == true ) {
-            if ( getObejct.GetComponent<ButtonRequester>().updateRequest() == true ) {
+            if ( button.GetComponent<ButtonRequester>().updateRequest() == true ) {
                 return true;
             }
         }

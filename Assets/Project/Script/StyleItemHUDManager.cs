@@ -99,6 +99,6 @@ public class StyleItemHUDManager : MonoBehaviour {
     public GameObject ItemSample;
     public GameObject ItemInfo;
     public GameObject ItemOkButton;
-    public GameObject[] ItemIcon = new GameObject[ 4 ];
+    public GameObject[] ItemIcon = new GameObject[ ItemNumMax ];
     #endregion
 }

@@ -64,16 +64,16 @@ public class CameraViewportResizerFromDisplay : MonoBehaviour
 	/// </summary>
 	private bool getPitchWidth()
 	{
-		float dirWidth = Screen.width / CREATE_SIZE_WIDTH;
-		float dirHeight = Screen.height / CREATE_SIZE_HEIGHT;
+		float widthRatio = Screen.width / CREATE_SIZE_WIDTH;
+		float heightRatio = Screen.height / CREATE_SIZE_HEIGHT;
 		
-		bool tmpBool = false;
-		if( Mathf.Abs(dirWidth)  < Mathf.Abs(dirHeight)){
-			tmpBool = true;//widthの倍率が小さい
+		bool isWidthSmaller = false;
+		if( Mathf.Abs(widthRatio)  < Mathf.Abs(heightRatio)){
+			isWidthSmaller = true;//widthの倍率が小さい
 		}else{
-			tmpBool = false;//heightの倍率が小さい
+			isWidthSmaller = false;//heightの倍率が小さい
 		}
-		return tmpBool;
+		return isWidthSmaller;
 	}
 	
 	/// <summary>

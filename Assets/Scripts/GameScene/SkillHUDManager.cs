@@ -24,8 +24,7 @@ public class SkillHUDManager : MonoBehaviour {
 	//選択評価
 	public bool updateTouchSkill(){
 		if (this.gameObject.active) {
-			bool flag=SkillIcon.GetComponent<ButtonRequester>().updateRequest();
-			return flag;
+			return SkillIcon.GetComponent<ButtonRequester>().updateRequest();
 		} else {
 			return false;
 		}

@@ -21,8 +21,8 @@ public class SoundBackPlayer : MonoBehaviour {
 		BattlePlayer.audio.Stop();
 	}
 	public void PlaySound(){
-		StageDataTemplate StgNo = GameObject.FindGameObjectWithTag("StageData").GetComponent<StageDataTemplate>();
-		FieldPlayer.audio.clip = StgNo.FieldTheme;
+		StageDataTemplate stageData = GameObject.FindGameObjectWithTag("StageData").GetComponent<StageDataTemplate>();
+		FieldPlayer.audio.clip = stageData.FieldTheme;
 		FieldPlayer.audio.time = 0;
 		FieldPlayer.audio.Play();
 		isPlayField = true;
@@ -30,9 +30,9 @@ public class SoundBackPlayer : MonoBehaviour {
 	//タッチスイッチなどの操作で、バトルモードに切り替わる時に呼び出す
 	//bossを含む、バトルかどうかの判定を引数で渡す
 	public void CrossFeedPlaySound( bool battle, bool isBoss ){
-		StageDataTemplate StgNo = GameObject.FindGameObjectWithTag("StageData").GetComponent<StageDataTemplate>();
+		StageDataTemplate stageData = GameObject.FindGameObjectWithTag("StageData").GetComponent<StageDataTemplate>();
 
-		if (StgNo.SoundChange) {
+		if (stageData.SoundChange) {
 			isCrossFeed = getCrossFeedFlag(battle);
 
 			if(isCrossFeed){
@@ -42,10 +42,10 @@ public class SoundBackPlayer : MonoBehaviour {
 				if(isPlayField){
 					//フィールドテーマからボスサウンドに遷移する場合
 					if(isBoss){
-						BattlePlayer.audio.clip = StgNo.BossTheme;
+						BattlePlayer.audio.clip = stageData.BossTheme;
 						//ボスＢＧＭではない場合
 					}else{
-						BattlePlayer.audio.clip = StgNo.BattleTheme;
+						BattlePlayer.audio.clip = stageData.BattleTheme;
 					}
 					BattlePlayer.audio.volume = 0;
 					BattlePlayer.audio.time = 0;

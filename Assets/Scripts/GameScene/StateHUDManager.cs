@@ -26,15 +26,15 @@ public class StateHUDManager : MonoBehaviour {
 
 	//ステート更新
 	public void updateSP( CharacterAccesser acs ){
-		GUINumberViewer num = SpViewer.GetComponent<GUINumberViewer>();
-		GUINumberViewer numM= SpMaxViewer.GetComponent<GUINumberViewer>();
-		num.updateNumber(acs.getSP());
-		numM.updateNumber(acs.getSpMax());
+		GUINumberViewer viewer = SpViewer.GetComponent<GUINumberViewer>();
+		GUINumberViewer maxViewer= SpMaxViewer.GetComponent<GUINumberViewer>();
+		viewer.updateNumber(acs.getSP());
+		maxViewer.updateNumber(acs.getSpMax());
 	}
 	public void updateHP( CharacterAccesser acs ){
-		GUINumberViewer num = HpViewer.GetComponent<GUINumberViewer>();
-		GUINumberViewer numM= HpMaxViewer.GetComponent<GUINumberViewer>();
-		num.updateNumber(acs.getHP());
-		numM.updateNumber(acs.getHpMax());
+		GUINumberViewer viewer = HpViewer.GetComponent<GUINumberViewer>();
+		GUINumberViewer maxViewer= HpMaxViewer.GetComponent<GUINumberViewer>();
+		viewer.updateNumber(acs.getHP());
+		maxViewer.updateNumber(acs.getHpMax());
 	}
 }

@@ -95,12 +95,10 @@ public class StyleResultManager : MonoBehaviour {
 	}
 
 	public bool updateTouchOkButton(){
-		bool flag = OkButton.GetComponent<ButtonRequester>().updateRequest();
-		return flag;
+		return OkButton.GetComponent<ButtonRequester>().updateRequest();
 	}
 	public bool updateTouchNextButton(){
-		bool flag = NextButton.GetComponent<ButtonRequester>().updateRequest();
-		return flag;
+		return NextButton.GetComponent<ButtonRequester>().updateRequest();
 	}
 
 	public void setBattleNum(int getNum){
@@ -111,8 +109,7 @@ public class StyleResultManager : MonoBehaviour {
 		if (value < 0) {
 			value = 0;
 		}
-		string txt = string.Empty+value;
-		BattleNum.guiText.text = txt;
+		BattleNum.guiText.text = string.Empty+value;
 	}
 	public void setSlotNum(int getNum){
 		int value = getNum;
@@ -122,8 +119,7 @@ public class StyleResultManager : MonoBehaviour {
 		if (value < 0) {
 			value = 0;
 		}
-		string txt = string.Empty+value;
-		SlotNum.guiText.text = txt;
+		SlotNum.guiText.text = string.Empty+value;
 	}
 	public void setSlotRank(string rank){
 		SlotRank.guiText.text = rank;
@@ -144,7 +140,7 @@ public class StyleResultManager : MonoBehaviour {
 	public void CreateResultIcon( string[] code ){
 		int length = getCharaNum( code );
 		if (length > 0) {
-			string[] code02 = getCharaArray( length, code );
+			string[] charaCodes = getCharaArray( length, code );
 			InstanceCharaIcon = new GameObject[length];
 
 			DatabaseCharacter Db = GameObject.FindGameObjectWithTag("DbChara").GetComponent<DatabaseCharacter>();
@@ -157,7 +153,7 @@ public class StyleResultManager : MonoBehaviour {
 				
 				InstanceCharaIcon[i] = (GameObject)Instantiate(CharaIconBase);
 				InstanceCharaIcon[i].transform.parent = this.gameObject.transform.parent;
-				Texture texture = Db.getTexStand( code02[i] );
+				Texture texture = Db.getTexStand( charaCodes[i] );
 				InstanceCharaIcon[i].guiTexture.texture=texture;
 
 				float setX; 
@@ -194,15 +190,15 @@ public class StyleResultManager : MonoBehaviour {
 	}
 
 	private string[] getCharaArray( int charaNum, string[] code ){
-		string[] code02 = new string[ charaNum ];
-		int over = 0;
+		string[] result = new string[ charaNum ];
+		int count = 0;
 		for (int i=0;i<code.Length; i++) {
 			if(code[i]!=null){
-				code02[over] = code[i];
-				over++;
+				result[count] = code[i];
+				count++;
 			}
 		}
-		return code02;
+		return result;
 	}
 
 	public bool getMotionEndByResultIcon(){

@@ -32,24 +32,24 @@ public class StyleSkillHUDManager : MonoBehaviour {
 		SkillSampleIcon.guiTexture.texture = DB.getTexture (skillCode);
 		SkillText.guiText.text = name+" SP:"+DB.getSp(skillCode)+"\n"+info;
 
-		bool reflag = false;
+		bool needSpCheck = false;
 		switch (element) {
 		case "戦闘" :
 			SkillOkButton.SetActiveRecursively(false);
 			break;
 		case "回復" :
 			SkillOkButton.SetActiveRecursively(true);
-			reflag = true;
+			needSpCheck = true;
 			break;
 		case "スロット" :
 			SkillOkButton.SetActiveRecursively(true);
-			reflag = true;
+			needSpCheck = true;
 			break;
 		default:
 			SkillOkButton.SetActiveRecursively(false);
 			break;
 		}
-		if (reflag) {
+		if (needSpCheck) {
 			int nowsp = ac.getSP();
 			int needsp = DB.getSp(skillCode);
 
@@ -91,8 +91,7 @@ public class StyleSkillHUDManager : MonoBehaviour {
 
 	public int updateTouchSkill(){
 		for (int i = 0; i < SkillHUD.Length; i++) {
-			bool flag=SkillHUD[i].GetComponent<SkillHUDManager>().updateTouchSkill();
-			if(flag){
+			if(SkillHUD[i].GetComponent<SkillHUDManager>().updateTouchSkill()){
 				return i;
 			}
 		}

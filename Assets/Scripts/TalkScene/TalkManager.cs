@@ -32,15 +32,14 @@ public class TalkManager : MonoBehaviour {
 	}
 
 	public void setCharacterTexture(){
-		StageDataTemplate StgDta = GameObject.FindGameObjectWithTag("StageData").GetComponent<StageDataTemplate>();
-		Texture tex = StgDta.TalkCharacter;
-		CharacterTexture.guiTexture.texture = tex;
+		StageDataTemplate stageData = GameObject.FindGameObjectWithTag("StageData").GetComponent<StageDataTemplate>();
+		CharacterTexture.guiTexture.texture = stageData.TalkCharacter;
 	}
 
 	public void ShowFrame( bool flag ){
 		if (flag) {
-			StageDataTemplate StgDta = GameObject.FindGameObjectWithTag("StageData").GetComponent<StageDataTemplate>();
-			if(StgDta.IsTalk){
+			StageDataTemplate stageData = GameObject.FindGameObjectWithTag("StageData").GetComponent<StageDataTemplate>();
+			if(stageData.IsTalk){
 				this.gameObject.SetActiveRecursively(true);
 			}else{
 				this.gameObject.SetActiveRecursively(false);

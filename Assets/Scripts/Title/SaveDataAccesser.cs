@@ -28,7 +28,7 @@ public class SaveDataAccesser : MonoBehaviour {
 		setPlayerCode(PLAYER_CODE);
 		setGatyaChikectNum(3);
 		setMoney(0);
-		setShopRank(1);
+		setShopRank(SHOPRANK_MIN);
 		setClearStage(0);
 		setSelectedStage(1);
 		setOptionSpeed(2);
@@ -113,14 +113,14 @@ public class SaveDataAccesser : MonoBehaviour {
 	}
 	
 	public int getShopRank(){
-		int dex =  Var.STAGE_SHOPRANK;
-		if(dex < SHOPRANK_MIN){
-			dex = SHOPRANK_MIN;
+		int rank =  Var.STAGE_SHOPRANK;
+		if(rank < SHOPRANK_MIN){
+			rank = SHOPRANK_MIN;
 		}
-		if(dex > SHOPRANK_MAX){
-			dex = SHOPRANK_MAX;
+		if(rank > SHOPRANK_MAX){
+			rank = SHOPRANK_MAX;
 		}
-		return dex;
+		return rank;
 	}
 	
 	public int getClearStage(){
@@ -201,11 +201,11 @@ public class SaveDataAccesser : MonoBehaviour {
 			for(int i = 0; i < tempGatyaList.Length; i++){
 				tempGatyaList[i] = string.Empty;
 			}
-			int liquidNum = ((codeLength+newLength)-tempGatyaList.Length);
+			int overflowNum = ((codeLength+newLength)-tempGatyaList.Length);
 			int pullNum = 0;
 			int n = 0;
 			for(int i = 0; i < Var.STAGE_GATYA_CODELIST.Length; i++){
-				if(pullNum < liquidNum){
+				if(pullNum < overflowNum){
 					pullNum ++;
 				}else{
 					if(Var.STAGE_GATYA_CODELIST[i] != string.Empty){
@@ -215,7 +215,7 @@ public class SaveDataAccesser : MonoBehaviour {
 				}
 			}
 			for(int i = 0; i < getValue.Length; i++){
-				if(pullNum < liquidNum){
+				if(pullNum < overflowNum){
 					pullNum ++;
 				}else{
 					if(getValue[i] != string.Empty){

@@ -50,9 +50,9 @@ public class SelecterHandlerShop : MonoBehaviour {
 			for(int i = 0; i < reset.Length; i++){
 				reset[i] = string.Empty;
 			}
-			for(int i2 = 0; i2 < haveItemCode.Length; i2++){
-				if(haveItemCode[i2] != string.Empty){
-					reset[count] = haveItemCode[i2];
+			for(int i = 0; i < haveItemCode.Length; i++){
+				if(haveItemCode[i] != string.Empty){
+					reset[count] = haveItemCode[i];
 					count++;
 				}
 			}
@@ -97,11 +97,11 @@ public class SelecterHandlerShop : MonoBehaviour {
 				if(price <= saveData.getMoney()){
 					string[] haveItemCode;
 					haveItemCode = saveData.getHaveItemCode();
-					bool exc = false;
+					bool hasEmptySlot = false;
 					for(int i = 0; i < haveItemCode.Length; i++){
-						if(haveItemCode[i] == string.Empty){exc = true; break;}	//購入可能
+						if(haveItemCode[i] == string.Empty){hasEmptySlot = true; break;}	//購入可能
 					}
-					if(exc){
+					if(hasEmptySlot){
 						for(int i = 0; i < haveItemCode.Length; i++){
 							if(haveItemCode[i] == string.Empty){
 								haveItemCode[i] = this.SelectItemCode; break;

@@ -4,7 +4,7 @@ public class StageSelectGameManager : MonoBehaviour {
 
 	private int Phase = 0;
 
-	public GameObject StageEnter;	//Stage移動用GameObjct
+	public GameObject StageEnter;	//Stage移動用GameObject
 	public GameObject ViewerStage;	//ステージ選択持ち
 	public GameObject ViewerGatya;	//ガチャ選択持ち
 	public GameObject ViewerShop;	//ショップ選択持ち

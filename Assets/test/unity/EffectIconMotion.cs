@@ -35,18 +35,18 @@ public class EffectIconMotion : MonoBehaviour {
 			if(MotionEnd == false){
 				Timer += Time.deltaTime;
 				if(Timer < MotionTime / 2){
-					float gTimer = MotionTime / 2;
-					float X = Timer / gTimer;
+					float halfTime = MotionTime / 2;
+					float riseRatio = Timer / halfTime;
 					float gX = RecordPositon.x;
 					float gZ = RecordPositon.z;
-					float gY = RecordPositon.y + MotionDistance * X;
+					float gY = RecordPositon.y + MotionDistance * riseRatio;
 					gameObject.transform.position = new Vector3(gX,gY,gZ);
 					}else if(Timer < MotionTime){
-						float gTimer = MotionTime / 2;
-						float Y = (Timer - gTimer) / gTimer;
+						float halfTime = MotionTime / 2;
+						float fallRatio = (Timer - halfTime) / halfTime;
 						float gX = RecordPositon.x;
 						float gZ = RecordPositon.z;
-						float gY = (RecordPositon.y + MotionDistance) - (MotionDistance * Y);
+						float gY = (RecordPositon.y + MotionDistance) - (MotionDistance * fallRatio);
 						gameObject.transform.position = new Vector3(gX,gY,gZ);
 						}else{
 							gameObject.transform.position = RecordPositon;

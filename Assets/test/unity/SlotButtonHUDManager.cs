@@ -66,8 +66,7 @@ public class SlotButtonHUDManager : MonoBehaviour {
 
 	public bool updateStopButton(){
 		if(ButtonStop.active){
-			bool ReplyButton = ButtonStop.GetComponent<ButtonRequester>().updateRequest();
-			return ReplyButton;	
+			return ButtonStop.GetComponent<ButtonRequester>().updateRequest();	
 			}else{ return false;}
 		}
 }

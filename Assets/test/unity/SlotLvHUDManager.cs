@@ -23,8 +23,7 @@ public class SlotLvHUDManager : MonoBehaviour {
 		StageDataTemplate STAGE = GameObject.FindGameObjectWithTag("StageData").GetComponent<StageDataTemplate>();
 	
 		InstancePlateIcon = new GameObject[STAGE.getReelLevelLength()];
-		float setBoardX = PlateAreaBoard.transform.localScale.x;
-		float setDistance = setBoardX / (InstancePlateIcon.Length+1.0f);
+		float setDistance = PlateAreaBoard.transform.localScale.x / (InstancePlateIcon.Length+1.0f);
 		for(int i = 0; i < InstancePlateIcon.Length;i++){
 			InstancePlateIcon[i] = (GameObject)Instantiate(PlateIconBase);
 			GameObjectManager Settings = InstancePlateIcon[i].GetComponent<GameObjectManager>();
@@ -56,12 +55,12 @@ public class SlotLvHUDManager : MonoBehaviour {
 	public void updateHUD(int getSlotLv){
 		if(gameObject.active){
 			for(int i = 0; i < InstancePlateIcon.Length;i++){
-				int GetInt = getSlotLv - 1;
-				GameObjectManager OverTex = InstancePlateIcon[i].GetComponent<GameObjectManager>();
-				if(i == GetInt){
-					OverTex.getGameObectFromName("OverTexture").guiTexture.texture = OverPlayer;
+				int currentIndex = getSlotLv - 1;
+				GameObjectManager plateIcon = InstancePlateIcon[i].GetComponent<GameObjectManager>();
+				if(i == currentIndex){
+					plateIcon.getGameObectFromName("OverTexture").guiTexture.texture = OverPlayer;
 					}else{
-						OverTex.getGameObectFromName("OverTexture").guiTexture.texture = null;
+						plateIcon.getGameObectFromName("OverTexture").guiTexture.texture = null;
 						}
 				}
 			}
@@ -69,8 +68,8 @@ public class SlotLvHUDManager : MonoBehaviour {
 	public void setAllFlagHUD(){
 			if(gameObject.active){
 			for(int i = 0; i < InstancePlateIcon.Length;i++){
-				GameObjectManager OverTex = InstancePlateIcon[i].GetComponent<GameObjectManager>();
-				OverTex.getGameObectFromName("OverTexture").guiTexture.texture = OverFlag;
+				GameObjectManager plateIcon = InstancePlateIcon[i].GetComponent<GameObjectManager>();
+				plateIcon.getGameObectFromName("OverTexture").guiTexture.texture = OverFlag;
 					}
 		}
 	}

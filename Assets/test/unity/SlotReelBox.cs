@@ -16,7 +16,7 @@ public class SlotReelBox : MonoBehaviour {
 	
 	public void SetTexture(string reelcode){
 		CODE = reelcode;
-		DatabaseReel _SLOTLIST = GameObject.FindGameObjectWithTag("DbReel").GetComponent<DatabaseReel>();
-		gameObject.guiTexture.texture = _SLOTLIST.getReelTexture(reelcode);
+		DatabaseReel dbReel = GameObject.FindGameObjectWithTag("DbReel").GetComponent<DatabaseReel>();
+		gameObject.guiTexture.texture = dbReel.getReelTexture(reelcode);
 		}
 }

@@ -21,16 +21,16 @@ public class SlotReelChecker : MonoBehaviour {
 			GetComponent<SlotReelTimer>().setTimer(surplusTimer);
 			for(int i = 0; i < GetComponent<SlotReelBoxManager>().ReelBox.Length;i++){
 				Vector3 gameObjectPosition = GetComponent<SlotReelBoxManager>().ReelBox[i].transform.position;
-				SlotReelBox _Scroll = GetComponent<SlotReelBoxManager>().ReelBox[i].GetComponent<SlotReelBox>();
-				_Scroll.SCROLL ++;
+				SlotReelBox reelBox = GetComponent<SlotReelBoxManager>().ReelBox[i].GetComponent<SlotReelBox>();
+				reelBox.SCROLL ++;
 				
-				if(_Scroll.SCROLL >= 4){
-					_Scroll.SCROLL = 0;
-					_Scroll.RecordPosition.y += BetweenDistance * 3;
-					recoilTexture(_Scroll);
+				if(reelBox.SCROLL >= 4){
+					reelBox.SCROLL = 0;
+					reelBox.RecordPosition.y += BetweenDistance * 3;
+					replaceTexture(reelBox);
 					}else{
-						_Scroll.RecordPosition.y -= BetweenDistance;
-						gameObjectPosition.y = _Scroll.RecordPosition.y;
+						reelBox.RecordPosition.y -= BetweenDistance;
+						gameObjectPosition.y = reelBox.RecordPosition.y;
 						
 						}
 					gameObjectPosition.y -= surplusDistance;
@@ -42,11 +42,10 @@ public class SlotReelChecker : MonoBehaviour {
 
 	}
 	//取替を行う
-	private void recoilTexture(SlotReelBox box){
+	private void replaceTexture(SlotReelBox box){
 		int ListIndex = GetComponent<SlotReelBoxManager>().NextReelListIndex;
 		
-		string ListCode = GetComponent<SlotReelList>().getReelListCode(ListIndex);		
-		box.SetTexture(ListCode);
+		box.SetTexture(GetComponent<SlotReelList>().getReelListCode(ListIndex));
 		box.LISTINDEX = ListIndex;				
 		
 		if(ListIndex+1 >= GetComponent<SlotReelList>().getReelListLength()){

@@ -9,7 +9,7 @@ public class SelecterHandlerGatya : MonoBehaviour {
 
     private float Timer;
 
-    private int isReberAnimeCount = 0;
+    private int reberAnimeCount = 0;
     private bool isReber;
 
     private string[] PhaseName = new string[]{"GatyaWait","ResetMessage","ChoiceBuy","ViewStates","ChangeParty"};
@@ -158,8 +158,7 @@ public class SelecterHandlerGatya : MonoBehaviour {
             sDataShip.setDestoroyBody(sDataShip.getDestoroyBody() + rHoneNum);
             int rChicket = getDoResetGetChicketNum();
             sDataShip.setGatyaChikectNum(sDataShip.getGatyaChikectNum() + rChicket);
-            string[] CLIST = new string[sDataShip.getGatyaCodelist().Length];
-            CLIST = sDataShip.getGatyaCodelist();
+            string[] CLIST = sDataShip.getGatyaCodelist();
             for (int i = 0; i < CLIST.Length; i++)
             {
                 CLIST[i] = string.Empty;
@@ -249,7 +248,7 @@ public class SelecterHandlerGatya : MonoBehaviour {
             if (Timer > AnimeTime)
             {
                 Timer = 0;
-                switch(isReberAnimeCount)
+                switch(reberAnimeCount)
                 {
                     case 0:
                         SE.PlaySE("slotrebar");
@@ -294,7 +293,7 @@ public class SelecterHandlerGatya : MonoBehaviour {
                     default:
                         FRAME.CreatePolyCharacter();
                         FRAME.updateSoulNum();
-                        isReberAnimeCount = -1;
+                        reberAnimeCount = -1;
                         Phase = "ChoiceBuy";
                         FRAME.ShowGatyaFrameByWindowBuy(true);
                         isReber = false;
@@ -303,7 +302,7 @@ public class SelecterHandlerGatya : MonoBehaviour {
                         sDataShip.SaveDateWrite();
                         break;
                 }
-                isReberAnimeCount++;
+                reberAnimeCount++;
             }
             else
             {

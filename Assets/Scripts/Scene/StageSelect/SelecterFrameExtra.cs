@@ -31,7 +31,7 @@ public class SelecterFrameExtra : MonoBehaviour {
         {
             ManualWindow.SetActiveRecursively(true);
             ManualPage.guiTexture.texture = (Texture)Resources.Load("Manual/Manual01"); 
-            ViewPage = 1;
+            ViewPage = ViewPageMin;
         }
         else
         {
@@ -85,7 +85,7 @@ public class SelecterFrameExtra : MonoBehaviour {
         }
 
         //矢印ボタンの表示を更新
-        if (ViewPage == 1)
+        if (ViewPage == ViewPageMin)
         {
             ButtonManualRight.SetActiveRecursively(true);
             ButtonManualLeft.SetActiveRecursively(false);

@@ -112,8 +112,7 @@ public class SelecterFrameShop : MonoBehaviour {
         {
             if (hItems[i] != string.Empty)
             {
-                Texture hTex = dItem.getTexture(hItems[i]);
-                HaveItemTexture[i].guiTexture.texture = hTex;
+                HaveItemTexture[i].guiTexture.texture = dItem.getTexture(hItems[i]);
             }
             else
             {
@@ -188,9 +187,9 @@ public class SelecterFrameShop : MonoBehaviour {
         }
         else if (code != string.Empty)
         {
-            DatabaseItem dIte = GameObject.FindGameObjectWithTag("DbItem").GetComponent<DatabaseItem>();
-            PolyItemPlane.renderer.material.mainTexture = dIte.getTexture(code);
-            TextItemInfo.guiText.text = dIte.getName(code)+"\n"+dIte.getPrice(code)+" G\n"+dIte.getInfo(code);         
+            DatabaseItem dItem = GameObject.FindGameObjectWithTag("DbItem").GetComponent<DatabaseItem>();
+            PolyItemPlane.renderer.material.mainTexture = dItem.getTexture(code);
+            TextItemInfo.guiText.text = dItem.getName(code)+"\n"+dItem.getPrice(code)+" G\n"+dItem.getInfo(code);         
         }
         else
         {
