@@ -25,7 +25,7 @@ public class CharacterFunction : MonoBehaviour {
 		int num;
 		num = Random.Range(0, 100);
 		
-		if(num <= AcsComp.getHit()){
+		if(num < AcsComp.getHit()){
 			return true;
 		}
 		
@@ -37,7 +37,7 @@ public class CharacterFunction : MonoBehaviour {
 	{
 		int num = Random.Range(0, 100);
 		
-		if(num <= AcsComp.getCri()){
+		if(num < AcsComp.getCri()){
 			return true;
 		}
 		

@@ -65,7 +65,7 @@ public class DatabaseReel : MonoBehaviour {
 		Texture tex;
 		
 		try{
-			tex = (Texture)TEXTURE[reelCode];
+			tex = (Texture)(TEXTURE[reelCode] ?? TEXTURE["none"]);
 		} catch {
 			tex = (Texture)TEXTURE["none"];
 		}

@@ -74,7 +74,7 @@ public class GatyaFallMotion : MonoBehaviour
 		}
 		else {
 			
-			transform.rotation.eulerAngles.Set(0,0,0);
+			transform.rotation = Quaternion.Euler(0,0,0);
 			transform.localPosition = new Vector3(GROUND_X,GROUND_Y,GROUND_Z);
 			Timer = 0;
 			

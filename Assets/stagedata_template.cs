@@ -291,9 +291,9 @@ public class StageDataTemplate : MonoBehaviour {
 
 	/*以下プレイヤーの敵ボックスに入る敵キャラファイル名*/
 	void WriteEnemyPool() {
-		Lv1EnemyPool = new string[getEnemyLevelLength(1)][];
-		Lv2EnemyPool = new string[getEnemyLevelLength(2)][];
-		Lv3EnemyPool = new string[getEnemyLevelLength(3)][];
+		Lv1EnemyPool = new string[9][];
+		Lv2EnemyPool = new string[9][];
+		Lv3EnemyPool = new string[9][];
 
 		for(int i=0; i<Lv1EnemyPool.Length; i++) {
 			switch(i) {
@@ -308,6 +308,8 @@ public class StageDataTemplate : MonoBehaviour {
 			case 8: Lv1EnemyPool[i]= LV1_ENEMY_BOX9; break;
 			}
 		}
+		//空の箱は入れない
+		Lv1EnemyPool = System.Array.FindAll(Lv1EnemyPool, box => box.Length >0);
 
 		for(int i=0; i<Lv2EnemyPool.Length; i++) {
 			switch(i) {
@@ -322,6 +324,8 @@ public class StageDataTemplate : MonoBehaviour {
 			case 8: Lv2EnemyPool[i]= LV2_ENEMY_BOX9; break;
 			}
 		}
+		//空の箱は入れない
+		Lv2EnemyPool = System.Array.FindAll(Lv2EnemyPool, box => box.Length >0);
 
 		for(int i=0; i<Lv3EnemyPool.Length; i++) {
 			switch(i) {
@@ -336,6 +340,8 @@ public class StageDataTemplate : MonoBehaviour {
 			case 8: Lv3EnemyPool[i]= LV3_ENEMY_BOX9; break;
 			}
 		}
+		//空の箱は入れない
+		Lv3EnemyPool = System.Array.FindAll(Lv3EnemyPool, box => box.Length >0);
 	}
 
 	int getEnemyLevelLength(int level) {

@@ -138,7 +138,7 @@ public class PolyFieldCameraController : MonoBehaviour {
 				float cameraSize = 0;
 				
 				for (int i=0; i<VectRot.Length; i++) {
-					if (VectRot[0]) {
+					if (VectRot[i]) {
 						switch (i) {
 							case (0): angleX = TargetRot.x - getDistancesByAngle.x*(1-percent); break;
 							case (1): angleY = TargetRot.y - getDistancesByAngle.y*(1-percent); break;

@@ -143,7 +143,7 @@ public class PolyFieldEnemyGenerator : MonoBehaviour {
 		float work   = Mathf.Abs(pointA - pointB);
 		
 		// Get Create Width.
-		float createWidth = work/this.GetComponent<PolyFieldViewManager>().PolyEnemyBox.Length;
+		float createWidth = work/(this.GetComponent<PolyFieldViewManager>().PolyEnemyBox.Length-1);
 		
 		for (int i=0; i<getLength; i++) {
 			result[i] = pointA + createWidth * i;

@@ -32,7 +32,7 @@ public class PolyFieldViewManager : MonoBehaviour {
 	void Update () {
 		
 		// For Develop.
-		if (Input.GetKeyUp(KeyCode.D)) {
+		if (Debug.isDebugBuild && Input.GetKeyUp(KeyCode.D)) {
 			CreateFieldItem(1,"yadoya");
 		}
 		

@@ -51,6 +51,7 @@ public class EngekiManager : MonoBehaviour {
 	public GameObject Kuromaku;
 	private int Phase;
 	private float PhaseTimer;
+	private float FeedInTimer;
 	private float CameraTimer;
 	private bool FeedOut;
 	private bool FeedIn;
@@ -326,6 +327,7 @@ public class EngekiManager : MonoBehaviour {
 			case 40:
 				PhaseTimer += Time.deltaTime;
 				if(PhaseTimer > 0.6f){
+					PhaseTimer = 0.0f;
 					Phase++;
 				}
 			break;
@@ -619,10 +621,10 @@ public class EngekiManager : MonoBehaviour {
 	
 	void updateFeedIn(){
 		if(!FeedIn){
-			PhaseTimer += Time.deltaTime;
+			FeedInTimer += Time.deltaTime;
 			Kuromaku.SetActiveRecursively(true);
-			if(PhaseTimer < FeedOutTime){
-				float tmp = (PhaseTimer/FeedOutTime);
+			if(FeedInTimer < FeedOutTime){
+				float tmp = (FeedInTimer/FeedOutTime);
 				float alpha = 1.0f - 1.0f * tmp;
 				Kuromaku.renderer.material.color = new Color(0.12f,0.12f,0.12f,alpha);
 			}else{

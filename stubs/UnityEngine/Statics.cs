@@ -111,5 +111,7 @@ namespace UnityEngine
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
+		// Player はリリースビルドとして動く
+		public static bool isDebugBuild { get { return false; } }
 	}
 }

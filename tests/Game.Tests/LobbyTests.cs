@@ -36,15 +36,16 @@ public class LobbyTests
 	{
 		PlayerRun run = new PlayerRun();
 		string output = Lobby(run, new[] { "DatePlayerCode0", "farmer1", "DateMoney", "100" },
-			"click TabButtonSkill", "click SkillIcon0", "look", "click SkillOkButton", "wait 40", "look", "wait 18", "look");
+			"click TabButtonSkill", "click SkillIcon0", "look", "click SkillOkButton", "wait 40", "look", "wait 14", "look", "wait 10", "look");
 		string[] looks = output.Split("scene: Stage1");
 		Assert.Contains("text SkillText: しゅうかくI SP:6\\n200ゴールドをゲット", looks[1]);
 		Assert.Contains("texture SkillOkButton: ", looks[1]);
 		Assert.Equal("100", Digits(looks[1], "MoneyHUD"));
 		Assert.Contains("text InfomationText: スキル しゅうかくI", looks[2]);
 		Assert.Contains("texture ItemIcon(Clone): item_coin", looks[2]);
-		Assert.Equal("4", Digits(looks[3], "SpViewer0"));	// SP 10 - 6
-		Assert.Equal("300", Digits(looks[3], "MoneyHUD"));	// + 200G
+		Assert.Contains("texture ItemIcon(Clone): item_coin", looks[3]);	// 上がって下がった後もしばらく見せる
+		Assert.Equal("4", Digits(looks[4], "SpViewer0"));	// SP 10 - 6
+		Assert.Equal("300", Digits(looks[4], "MoneyHUD"));	// + 200G
 		Assert.Contains("GameFlow : WaitLobby", After(After(output, "LaunchLobbySkill"), "GameFlow : SkillUseLobby"));
 	}
 
@@ -72,7 +73,7 @@ public class LobbyTests
 		PlayerRun run = new PlayerRun();	// excuter (bash1)、farmer1、farmer1
 		string output = Lobby(run, new string[0],
 			"click TabButtonSkill", "click SkillIcon0", "look",
-			"click SkillIcon1", "click SkillOkButton", "wait 58",
+			"click SkillIcon1", "click SkillOkButton", "wait 64",
 			"click SkillOkButton", "wait 2", "click SkillIcon1", "look");
 		string[] looks = output.Split("scene: Stage1");
 		Assert.Contains("text SkillText: バッシュI SP:2\\nATKをアップしこうげき", looks[1]);
@@ -89,8 +90,8 @@ public class LobbyTests
 	{
 		PlayerRun run = new PlayerRun();
 		string output = Lobby(run, new[] { "DateHaveItemCode0", "etel1" },
-			"click TabButtonSkill", "click SkillIcon1", "click SkillOkButton", "wait 58",
-			"click TabButtonItem", "click ItemIcon0", "click ItemOkButton", "wait 40",
+			"click TabButtonSkill", "click SkillIcon1", "click SkillOkButton", "wait 64",
+			"click TabButtonItem", "click ItemIcon0", "click ItemOkButton", "wait 46",
 			"click TabButtonSkill", "click SkillIcon1", "look");
 		string back = output.Split("scene: Stage1")[1];
 		Assert.Equal("7", Digits(back, "SpViewer1"));	// 4 + 30% of 10
@@ -131,7 +132,7 @@ public class LobbyTests
 		PlayerRun run = new PlayerRun();
 		string output = Lobby(run, new[] { "DatePlayerCode0", "mage1", "DatePlayerCode1", "mage1", "DatePlayerCode2", "healer5", "DateHaveItemCode0", "rase" },
 			"click ButtonRoll", "wait 16", "click ButtonStop", "wait 1300",	// エンカウント、mage1 がひとり倒れて勝つ
-			"click TabButtonItem", "click ItemIcon0", "look", "click ItemOkButton", "wait 40",
+			"click TabButtonItem", "click ItemIcon0", "look", "click ItemOkButton", "wait 46",
 			"click TabButtonSkill", "look", "click SkillIcon2", "click SkillOkButton", "wait 80", "look");
 		string[] looks = output.Split("scene: Stage1");
 		Assert.Contains("renderer Front: mage1_death", looks[1]);

@@ -45,7 +45,7 @@ public class StageSelectTests
 		string output = run.Play("click ButtonStageArrowRight", "look", "click ButtonStageArrowRight", "click ButtonStageEnter", "wait 1", "look");
 		Assert.Contains("text StageName: みどりのむら", output);
 		Assert.Contains("click: no active object ButtonStageArrowRight", output);
-		Assert.Contains("LoadScene : Stage2", output);
+		Assert.Contains("LoadScene : Stage2\nLoadingPercent : 1\n", output);
 		Assert.Contains("scene: Stage2", output);
 	}
 

@@ -4,7 +4,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// ステージ (Player の load で Stage1 を直接): 導入、トーク、スロット、リールの出目、オプション、D キーと FPS
+/// ステージ (Player の load で Stage1 を直接): 導入、トーク、スロット、リールの出目、オプション、開発用の D キーと FPS
 /// </summary>
 public class StageTests
 {
@@ -245,10 +245,10 @@ public class StageTests
 	}
 
 	[Fact]
-	public void DKeyDropsAFieldItemAndTheCounterShowsARate()
+	public void DKeyDropsNothingOutsideADebugBuildAndTheCounterShowsARate()
 	{
 		string o = new PlayerRun().Play(Cmds(Lobby, "key D", "wait 20", "look"));
-		Assert.Contains("renderer Front: fielditem_yadoya", o);
+		Assert.DoesNotContain("fielditem_yadoya", o);	// 開発用のキー
 		Assert.Matches("text FPSCounter: [0-9.]+\\n", o);
 	}
 }

@@ -62,6 +62,7 @@ public class ItemIconMotion : MonoBehaviour {
 					this.gameObject.transform.position = new Vector3 (posX, posY, posZ);
 				
 				} else {
+					this.Timer = 0.0f;
 					
 					float posX = RecPosition.x;
 					float posY = RecPosition.y + this.UpDistance - this.DownDistance;

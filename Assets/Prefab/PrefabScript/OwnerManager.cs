@@ -190,7 +190,7 @@ public class OwnerManager : MonoBehaviour
 		bool isFull = true;
 		//空枠があったらそこに入れスルー
 		for (int i = 0; i < DestroyEnemyCode.Length; i++) {
-			if (DestroyEnemyCode [i] == null) {
+			if (DestroyEnemyCode [i] == string.Empty) {
 				DestroyEnemyCode [i] = code;
 				isFull = false;
 				break;

@@ -49,8 +49,8 @@ private void SkillProccess() {
     setReelList(1 ,got_list_C ,ADD_REELCODE_CENTER);
     setReelList(2 ,got_list_R ,ADD_REELCODE_RIGHT);
     if(ENCOUNT_STEP) {
-        setEncountRemove(0 ,got_list_L);
-        setEncountRemove(2 ,got_list_R);
+        setEncountRemove(0 ,SLOT.getSlotReelList(0));
+        setEncountRemove(2 ,SLOT.getSlotReelList(2));
     }
     if(ADD_SLOTSPEED > 0) {
         SLOT.setMinusReelSpeed( ADD_SLOTSPEED );

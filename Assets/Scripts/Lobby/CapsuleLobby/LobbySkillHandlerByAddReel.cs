@@ -44,8 +44,8 @@ public class LobbySkillHandlerByAddReel : MonoBehaviour {
 		setReelList(1,center,ADD_REELCODE_CENTER);
 		setReelList(2,right,ADD_REELCODE_RIGHT);	
 		if(ENCOUNT_STEP){
-			setEncountRemove(0,left);
-			setEncountRemove(2,right);
+			setEncountRemove(0,SLOT.getSlotReelList(0));
+			setEncountRemove(2,SLOT.getSlotReelList(2));
 		}
 		if(ADD_SLOTSPEED > 0){
 			SLOT.setMinusReelSpeed(ADD_SLOTSPEED);

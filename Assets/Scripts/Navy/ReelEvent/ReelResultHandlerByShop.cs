@@ -87,8 +87,9 @@ public class ReelResultHandlerByShop : MonoBehaviour {
 			break;
 		case 5:
 			if(GET_ITEM){
-				OWNER.getMotionEndItemIcon();
-				Phase++;
+				if(OWNER.getMotionEndItemIcon()){
+					Phase++;
+				}
 			}else{
 				if(FIELD.getMotionEndHeal()){
 					//回復アニメーションを削除

@@ -18,7 +18,7 @@ public class SelecterHandlerStage : MonoBehaviour {
         SE = GameManager.GetComponent<StageSelectGameManager>().SoundEffect.GetComponent<SoundEffectPlayer>();
     }
 
-    private void Updatue()
+    private void Update()
     {
         if (IsLoad)
         {

@@ -96,6 +96,7 @@ public class HandlerGameClear : MonoBehaviour
             case 101:
                 if (Timer > 0.6f)
                 {
+                    Timer = 0;
                     Phase++;
                 }
                 Timer += Time.deltaTime;
