@@ -80,6 +80,33 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void EnemiesStandFromTheFirstPinToTheSecond()
+	{
+		Save("ninja1 ninja1 ninja1").Play(Cmds(Start, Roll(16, 30)));
+		float[] x = UnityEngine.Host.SceneObjects.Where(g => g.name == "PolyEnemyBase(Clone)").Select(g => g.transform.position.x).ToArray();
+		Assert.Equal(new[] { 1f, 4f }, x);	// EnemyPin1 と EnemyPin2 の間に二体
+	}
+
+	/// <summary>命中とクリティカルは出目 (0..99) が率より小さいときだけ起きる</summary>
+	[Fact]
+	public void HitAndCriticalHappenOnlyBelowTheirRates()
+	{
+		new PlayerRun().Play(Start);
+		UnityEngine.GameObject p = UnityEngine.Host.SceneObjects.First(g => g.name == "Parameter1");
+		p.GetComponent<CharacterAccesser>().setHit(50);
+		p.GetComponent<CharacterAccesser>().setCri(50);
+		CharacterFunction f = p.GetComponent<CharacterFunction>();
+		for (int seed = 0; seed < 300; seed++) {
+			UnityEngine.Random.seed = seed;
+			int roll = UnityEngine.Random.Range(0, 100);
+			UnityEngine.Random.seed = seed;
+			Assert.Equal(roll < 50, f.SycoloFromHit());
+			UnityEngine.Random.seed = seed;
+			Assert.Equal(roll < 50, f.SycoloFormCitical());
+		}
+	}
+
+	[Fact]
 	public void ItemTappedWhileTheGaugesFillIsUsedAndItsSlotEmptied()
 	{
 		PlayerRun run = Save("excuter farmer1 farmer1", "DateHaveItemCode0", "potion1");
@@ -174,6 +201,17 @@ public class BattleTests
 		Assert.DoesNotContain("YesButton", LastLook(output));
 		Assert.DoesNotContain("renderer Front: bandit1", LastLook(output));
 		Assert.Equal(4, run.PrefInt("DateChicket"));
+	}
+
+	[Fact]
+	public void ABossMetAgainAfterARetryWaitsBehindItsWarningAgain()
+	{
+		PlayerRun run = Save("mage1 mage1 mage1");	// ボスに負けて、リトライでもう一度クリアを出す
+		string output = run.Play(Cmds(Start, ToClear, new[] { "wait 1500", "click YesButton", "wait 100" }, ToClear, new[] { "wait 55", "look" }));
+		string again = output.Substring(output.LastIndexOf("GameFlow : GameClear"));
+		Assert.Equal(2, output.Split("GameFlow : GameOver").Length);
+		Assert.Contains("texture BossPaper: BossPaper", again);
+		Assert.DoesNotContain("CREATE CODE : bandithead", again);	// 0.6 秒の警告をまた待つ
 	}
 
 	[Fact]

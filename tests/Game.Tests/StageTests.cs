@@ -168,7 +168,9 @@ public class StageTests
 		PlayerRun run = new PlayerRun();
 		run.Play();
 		run.SetPref("DateHaveItemCode0", "horn");
-		run.Play(Cmds(Lobby, Spin(12, 100), GiveUp));
+		string o = run.Play(Cmds(Lobby, Spin(12, 80), "look", "wait 20", GiveUp));
+		Assert.Contains("text InfomationText: ポーションI ゲット！", o);	// アイコンの演出が終わるまで待つ
+		Assert.Contains("texture ItemIcon(Clone): item_potion1", o);
 		Assert.Equal("horn", run.Pref("DateHaveItemCode0"));
 		Assert.Equal("potion1", run.Pref("DateHaveItemCode1"));
 		run.Play(Cmds(Lobby, ToLv2, Spin(12, 100), GiveUp));

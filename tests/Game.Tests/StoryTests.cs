@@ -59,6 +59,29 @@ public class StoryTests
 	}
 
 	[Fact]
+	public void TheSecondFarmerWaitsItsBeatBeforeTheNextLine()
+	{
+		PlayerRun run = Save("DateClearStage", "21", "DateChoiceStage", "21");
+		List<string> commands = new List<string>();
+		for (int i = 0; i < 29; i++) { commands.Add("wait 20"); commands.Add("click ButtonNext"); }
+		commands.AddRange(new[] { "wait 20", "look", "click ButtonNext", "wait 20", "look" });
+		string[] looks = Looks(PlayStory(run, commands.ToArray()));
+		Assert.Contains("text TextTalk: なっなんだ!?\n", looks[0]);
+		Assert.Contains("text TextTalk: \n", looks[1]);	// ふたりめが変わってから 0.6 秒待つ
+	}
+
+	[Fact]
+	public void QuickLinesDoNotRestartTheFadeIn()
+	{
+		PlayerRun run = Save("DateClearStage", "21", "DateChoiceStage", "21");
+		List<string> commands = new List<string>();
+		for (int i = 0; i < 80; i++) { commands.Add("click ButtonNext"); commands.Add("wait 1"); }	// 7 秒のフェードインの途中で BGM (phase 37) を過ぎる
+		PlayStory(run, commands.ToArray());
+		float alpha = Host.SceneObjects.First(g => g.name == "Kuromaku").renderer.material.color.a;
+		Assert.True(alpha < 0.3f, "Kuromaku alpha = " + alpha);	// 160 フレームで 1 - 160/210
+	}
+
+	[Fact]
 	public void HappyEndingRollsTheCreditsSavesClear29AndStage30CanBeChosen()
 	{
 		PlayerRun run = Save("DateClearStage", "28", "DateChoiceStage", "29", "DatePlayStage", "29", "DateDestoroy", "14");
